@@ -358,6 +358,11 @@ namespace SydaTia.Game
             m_StateTracker.Tracker();
 
             m_LastPlayTime += Time.deltaTime;
+            if (m_LastPlayTime >= GameplayConfig.S.bounsShowTime)
+            {
+                m_LastPlayTime = 0;
+                TSingleton<EventSystem>.S.Send(EventID.OnShowBouns);
+            }
         }
 
         #endregion //Unity Message

@@ -46,7 +46,7 @@ namespace SydaTia.Game
             if (isShowSuccess && isRewardSuccess)
             {
                 GameMgr.S.databaseModule.viewVideoCount.value++;
-                PlayerInfo.data.AddGoldCount(m_RewardNum);
+                DataClassHandler<PlayerInfo>.data.AddGoldCount(m_RewardNum);
                 OnClickSkip();
             }
         }

@@ -64,6 +64,7 @@ namespace SydaTia.Game
             UIDataTable.AddPanelData(UIID.GamePanel, null, "GamePanel/GamePanel", true, 0);
             UIDataTable.AddPanelData(UIID.WorldUIPanel, null, "GamePanel/WorldUIPanel", true, 1);
             UIDataTable.AddPanelData(UIID.EditorPanel, null, "GamePanel/EditorPanel", true, 0);
+            UIDataTable.AddPanelData(UIID.DebugPanel, null, "GamePanel/DebugPanel", true, 0);
             UIDataTable.AddPanelData(UIID.TimeRewardPanel, null, "GamePanel/TimeRewardPanel", true, 0);
             UIDataTable.AddPanelData(UIID.BounsPanel, null, "GamePanel/BounsPanel", true, 0);
             UIDataTable.AddPanelData(UIID.RatePanel, null, "GamePanel/RatePanel", true, 0);

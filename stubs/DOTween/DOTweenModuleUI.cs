@@ -1,0 +1,34 @@
+// Working replacement of the DOTween tween engine's UI module (fades), written from the game's calls.
+using DG.Tweening.Plugins;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DG.Tweening
+{
+    public static class DOTweenModuleUI
+    {
+        public static Tweener DOFade(this Image target, float endValue, float duration)
+        {
+            return Fade(target, endValue, duration);
+        }
+
+        public static Tweener DOFade(this Text target, float endValue, float duration)
+        {
+            return Fade(target, endValue, duration);
+        }
+
+        private static Tweener Fade(Graphic target, float endValue, float duration)
+        {
+            return new Tweener(target, duration, () =>
+            {
+                float from = target.color.a;
+                return p =>
+                {
+                    Color c = target.color;
+                    c.a = ValuePlugins.Lerp(from, endValue, p);
+                    target.color = c;
+                };
+            });
+        }
+    }
+}

@@ -1,0 +1,97 @@
+// Working replacement of the Ixberex framework's small helpers (time, time format, currency format, random), written from their callers.
+using System;
+using System.Text;
+
+namespace Ixberex
+{
+    public static class Helper
+    {
+        /// <summary>
+        /// Seconds since 1970-01-01 UTC.
+        /// </summary>
+        public static long GetCurrentTimeSecond()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+    }
+
+    public static class DateFormatHelper
+    {
+        /// <summary>
+        /// "mm:ss" under an hour, "h:mm:ss" from an hour on; negative counts show as zero.
+        /// </summary>
+        public static string FormatTime(int seconds)
+        {
+            if (seconds < 0)
+            {
+                seconds = 0;
+            }
+            int hours = seconds / 3600;
+            int minutes = seconds % 3600 / 60;
+            int secs = seconds % 60;
+            if (hours > 0)
+            {
+                return string.Format("{0}:{1:D2}:{2:D2}", hours, minutes, secs);
+            }
+            return string.Format("{0:D2}:{1:D2}", minutes, secs);
+        }
+    }
+
+    public static class BigIntHelper
+    {
+        /// <summary>
+        /// Separates the digits of an integer string with commas every groupSize digits from the
+        /// right, e.g. ("1234567", 3) gives "1,234,567"; a sign is kept.
+        /// </summary>
+        public static string Convert2CurrencyFormat(string number, int groupSize)
+        {
+            if (string.IsNullOrEmpty(number) || groupSize <= 0)
+            {
+                return number;
+            }
+            string sign = string.Empty;
+            string digits = number.Trim();
+            if (digits.StartsWith("-") || digits.StartsWith("+"))
+            {
+                sign = digits.Substring(0, 1);
+                digits = digits.Substring(1);
+            }
+            StringBuilder builder = new StringBuilder(sign);
+            for (int i = 0; i < digits.Length; ++i)
+            {
+                if (i > 0 && (digits.Length - i) % groupSize == 0)
+                {
+                    builder.Append(',');
+                }
+                builder.Append(digits[i]);
+            }
+            return builder.ToString();
+        }
+    }
+
+    /// <summary>
+    /// The game's random numbers, from one seedable generator.
+    /// </summary>
+    public static class RandomHelper
+    {
+        private static Random s_Random = new Random();
+
+        public static int seed
+        {
+            set { s_Random = new Random(value); }
+        }
+
+        /// <summary>
+        /// min inclusive, max exclusive (min when max &lt;= min).
+        /// </summary>
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : s_Random.Next(min, max);
+        }
+
+        public static float Range(float min, float max)
+        {
+            return min + (float)s_Random.NextDouble() * (max - min);
+        }
+    }
+}

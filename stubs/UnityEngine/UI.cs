@@ -1,0 +1,239 @@
+// Stand-in for the Unity engine's UI widgets (UnityEngine.UI): their data and events, nothing drawn.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : MonoBehaviour
+    {
+        [SerializeField] private Color m_Color = Color.white;
+
+        public virtual Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+    }
+
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] private string m_Text = "";
+        [SerializeField] private int m_FontSize = 14;
+
+        public virtual string text
+        {
+            get { return m_Text; }
+            set { m_Text = value ?? ""; }
+        }
+
+        public int fontSize
+        {
+            get { return m_FontSize; }
+            set { m_FontSize = value; }
+        }
+
+        // No font is loaded: the widest line is measured at half the font size per character,
+        // and the full font size for wide (CJK) characters.
+        public virtual float preferredWidth
+        {
+            get
+            {
+                float widest = 0f;
+                foreach (string line in m_Text.Split('\n'))
+                {
+                    float width = 0f;
+                    foreach (char c in line)
+                    {
+                        width += c >= '\u2E80' ? m_FontSize : m_FontSize * 0.5f;
+                    }
+                    widest = Mathf.Max(widest, width);
+                }
+                return widest;
+            }
+        }
+    }
+
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] private Sprite m_Sprite;
+        [SerializeField] private float m_FillAmount = 1f;
+
+        public Sprite sprite
+        {
+            get { return m_Sprite; }
+            set { m_Sprite = value; }
+        }
+
+        public float fillAmount
+        {
+            get { return m_FillAmount; }
+            set { m_FillAmount = Mathf.Clamp01(value); }
+        }
+
+        // The sprite's width in canvas pixels (100 pixels per world unit); 0 without a sprite.
+        public virtual float preferredWidth
+        {
+            get { return m_Sprite == null ? 0f : m_Sprite.bounds.size.x * 100f; }
+        }
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        [SerializeField] private bool m_Interactable = true;
+
+        public bool interactable
+        {
+            get { return m_Interactable; }
+            set { m_Interactable = value; }
+        }
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick
+        {
+            get { return m_OnClick; }
+            set { m_OnClick = value; }
+        }
+    }
+
+    public class Toggle : Selectable
+    {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        [SerializeField] private bool m_IsOn;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        // Fires onValueChanged only when the value changes.
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value)
+                {
+                    return;
+                }
+                m_IsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        [SerializeField] private float m_MinValue;
+        [SerializeField] private float m_MaxValue = 1f;
+        [SerializeField] private float m_Value;
+        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
+
+        public SliderEvent onValueChanged
+        {
+            get { return m_OnValueChanged; }
+            set { m_OnValueChanged = value; }
+        }
+
+        public float minValue
+        {
+            get { return m_MinValue; }
+            set
+            {
+                m_MinValue = value;
+                Set(m_Value);
+            }
+        }
+
+        public float maxValue
+        {
+            get { return m_MaxValue; }
+            set
+            {
+                m_MaxValue = value;
+                Set(m_Value);
+            }
+        }
+
+        public float value
+        {
+            get { return m_Value; }
+            set { Set(value); }
+        }
+
+        private void Set(float input)
+        {
+            float clamped = m_MinValue <= m_MaxValue
+                ? Mathf.Clamp(input, m_MinValue, m_MaxValue)
+                : Mathf.Clamp(input, m_MaxValue, m_MinValue);
+            if (m_Value == clamped)
+            {
+                return;
+            }
+            m_Value = clamped;
+            m_OnValueChanged.Invoke(clamped);
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
+        [Serializable]
+        public class OnChangeEvent : UnityEvent<string>
+        {
+        }
+
+        [SerializeField] private string m_Text = "";
+        [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
+        [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
+
+        public SubmitEvent onEndEdit
+        {
+            get { return m_OnEndEdit; }
+            set { m_OnEndEdit = value; }
+        }
+
+        public OnChangeEvent onValueChanged
+        {
+            get { return m_OnValueChanged; }
+            set { m_OnValueChanged = value; }
+        }
+
+        // Setting the text fires onValueChanged when it changes; ending the edit is the caller's onEndEdit.Invoke.
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                string newText = value ?? "";
+                if (m_Text == newText)
+                {
+                    return;
+                }
+                m_Text = newText;
+                m_OnValueChanged.Invoke(newText);
+            }
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Ixberex;
+using SydaTia.Game;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Boots the game the way the host does, in a fresh data folder, and drives it with host commands.
+    /// </summary>
+    public static class TestGame
+    {
+        public static string dataDir { get; private set; }
+
+        public static void Boot(string dir = null, int passedMinutes = 0)
+        {
+            Engine.Reset();
+            foreach (Type type in typeof(GameMgr).Assembly.GetTypes())
+            {
+                Type baseType = type.BaseType;
+                if (baseType != null && baseType.IsGenericType && baseType.GetGenericTypeDefinition() == typeof(TSingleton<>))
+                {
+                    baseType.GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                }
+            }
+            GameMgr.s_HasShowRatePanel = false;
+
+            dataDir = dir ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            if (passedMinutes > 0)
+            {
+                Engine.SetDataPath(dataDir);
+                long then = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - passedMinutes * 60000L;
+                PlayerPrefs.SetString("m_last_playsda", then.ToString());
+            }
+            Player.Program.Boot(dataDir);
+            Player.Program.Wait(1);
+        }
+
+        /// <summary>
+        /// Runs host commands and returns what they printed.
+        /// </summary>
+        public static string Run(params string[] lines)
+        {
+            TextWriter old = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                foreach (string line in lines)
+                {
+                    Player.Program.Run(line);
+                }
+            }
+            finally
+            {
+                Console.SetOut(old);
+            }
+            return output.ToString();
+        }
+
+        public static string Screen()
+        {
+            return Run("screen");
+        }
+
+        public static BigInteger coins
+        {
+            get { return PlayerInfoMgr.GetDiamondCount(); }
+        }
+    }
+}
