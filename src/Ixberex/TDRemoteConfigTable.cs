@@ -16,12 +16,17 @@ namespace Ixberex
 
         private static Dictionary<string, TDRemoteConfig> m_DataCache = new Dictionary<string, TDRemoteConfig>();
 
-        /// <summary>
-        /// Reads Id/Value rows; a later row with the same id is dropped with an error.
-        /// </summary>
         public static void Parse(byte[] fileData)
         {
-            m_DataCache.Clear();
+            m_DataCache = ReadRows(fileData, "TDRemoteConfig");
+        }
+
+        /// <summary>
+        /// Reads Id/Value rows by id; a later row with the same id is dropped with an error.
+        /// </summary>
+        public static Dictionary<string, TDRemoteConfig> ReadRows(byte[] fileData, string tableName)
+        {
+            Dictionary<string, TDRemoteConfig> rows = new Dictionary<string, TDRemoteConfig>();
 
             DataStreamReader dataR = new DataStreamReader(fileData);
             int rowsCount = dataR.GetRowCount();
@@ -30,17 +35,18 @@ namespace Ixberex
             {
                 TDRemoteConfig memberInstance = new TDRemoteConfig();
                 memberInstance.ReadRow(dataR, rowIndex);
-                if (m_DataCache.ContainsKey(memberInstance.id))
+                if (rows.ContainsKey(memberInstance.id))
                 {
-                    Log.e(string.Format("Invaild,  TDRemoteConfigTable Id already exists {0}", memberInstance.id));
+                    Log.e(string.Format("Invaild,  {0} Id already exists {1}", tableName, memberInstance.id));
                     continue;
                 }
 
                 memberInstance.Reset();
-                m_DataCache.Add(memberInstance.id, memberInstance);
+                rows.Add(memberInstance.id, memberInstance);
             }
 
-            Log.i("Parse Success TDRemoteConfig");
+            Log.i("Parse Success " + tableName);
+            return rows;
         }
 
         /// <summary>

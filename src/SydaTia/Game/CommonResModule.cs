@@ -11,6 +11,7 @@ namespace SydaTia.Game
 
         protected override void OnComAwake()
         {
+            HolderCommondAudio();
             // Loads whatever the holder has queued, synchronously, blocking until done.
             TSingleton<ResHolder>.S.loader.LoadSync();
         }

@@ -15,23 +15,11 @@ namespace SydaTia.Game
 	        get { return m_MetaData; }
 	    }
 
-	    private static Dictionary<string, string> m_DataCache = new Dictionary<string, string>();
+	    private static Dictionary<string, TDRemoteConfig> m_DataCache = new Dictionary<string, TDRemoteConfig>();
 
         public static void Parse(byte[] fileData)
         {
-            m_DataCache.Clear();
-
-            DataStreamReader dataR = new DataStreamReader(fileData);
-            int rowsCount = dataR.GetRowCount();
-            int[] rowIndex = dataR.GetFieldIndex(TDRemoteConfig.GetFieldHeadIndex());
-            for (int i = 0; i < rowsCount; ++i)
-            {
-                TDRemoteConfig row = new TDRemoteConfig();
-                row.ReadRow(dataR, rowIndex);
-                m_DataCache[row.id] = row.value;
-            }
-
-            Log.i("Parse Success TDConst");
+            m_DataCache = TDRemoteConfigTable.ReadRows(fileData, "TDConst");
         }
 
         /// <summary>
@@ -39,10 +27,10 @@ namespace SydaTia.Game
         /// </summary>
         public static string QueryString(ConstType type)
         {
-            string result = null;
+            TDRemoteConfig result = null;
             if (m_DataCache.TryGetValue(type.ToString(), out result))
             {
-                return result;
+                return result.value;
             }
 
             Log.w(string.Format("Can't find key {0} in TDConst", type));
