@@ -37,8 +37,11 @@ namespace Game.Tests
                 long then = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - passedMinutes * 60000L;
                 PlayerPrefs.SetString("m_last_playsda", then.ToString());
             }
-            Player.Program.Boot(dataDir);
-            Player.Program.Wait(1);
+            Capture(() =>
+            {
+                Player.Program.Boot(dataDir);
+                Player.Program.Wait(1);
+            });
         }
 
         /// <summary>
@@ -46,20 +49,36 @@ namespace Game.Tests
         /// </summary>
         public static string Run(params string[] lines)
         {
-            TextWriter old = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
+            return Capture(() =>
             {
                 foreach (string line in lines)
                 {
                     Player.Program.Run(line);
                 }
+            });
+        }
+
+        /// <summary>
+        /// Runs frames and returns what they printed; an exception the engine logged fails the test.
+        /// </summary>
+        private static string Capture(Action frames)
+        {
+            TextWriter old = Console.Out;
+            TextWriter oldError = Console.Error;
+            StringWriter output = new StringWriter();
+            StringWriter errors = new StringWriter();
+            Console.SetOut(output);
+            Console.SetError(errors);
+            try
+            {
+                frames();
             }
             finally
             {
                 Console.SetOut(old);
+                Console.SetError(oldError);
             }
+            Assert.DoesNotContain("Exception", errors.ToString());
             return output.ToString();
         }
 
