@@ -92,14 +92,20 @@ namespace Game.Tests
             TestGame.Boot();
             int overCount = 0;
             TSingleton<EventSystem>.S.Register(EventID.OnLevelOver, (key, args) => overCount++);
-
-            GameplayMgr.S.OverLevel();
-            Assert.Equal(0, overCount);
-
+            GameplayMgr.S.ForceOverLevel();
+            Assert.Equal(1, overCount);
             GameplayMgr.S.ForceOverLevel();
             Assert.Equal(1, overCount);
 
+            TestGame.Boot();
+            overCount = 0;
+            TSingleton<EventSystem>.S.Register(EventID.OnLevelOver, (key, args) => overCount++);
+            GameplayMgr.S.OverLevel();
+            Assert.Equal(0, overCount);
+            GameplayMgr.S.OnGameOver(0);
             GameplayMgr.S.ForceOverLevel();
+            Assert.Equal(0, overCount);
+            GameplayMgr.S.OverLevel();
             Assert.Equal(1, overCount);
         }
     }
