@@ -45,9 +45,9 @@ namespace Game.Tests
         public void DebugPanelShowsTheSecondsSinceTheLevelStarted()
         {
             TestGame.Boot();
-            TestGame.Run("key F2", "wait 1");
+            TestGame.Run("wait 5", "key F2", "wait 1");
             Assert.Contains("DebugPanel", TestGame.Screen());
-            Assert.Matches("UseTimeLabel \"Time:[0-9]+\"", TestGame.Screen());
+            Assert.Matches("UseTimeLabel \"Time:[56]\"", TestGame.Screen());
         }
 
         [Fact]

@@ -6,12 +6,15 @@ namespace Ixberex
 {
     public static class Helper
     {
+        private static readonly long s_StartSecond = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
         /// <summary>
-        /// Seconds since 1970-01-01 UTC.
+        /// Seconds since 1970-01-01 UTC on the player's clock: the start time plus the real time
+        /// the player has run since.
         /// </summary>
         public static long GetCurrentTimeSecond()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return s_StartSecond + (long)UnityEngine.Time.realtimeSinceStartup;
         }
     }
 
