@@ -1,11 +1,11 @@
-// Stand-in for the Ixberex framework's sign-in and security check services: they log and do nothing else.
+// Stand-in for the Ixberex framework's sign system and security check services: they log and do nothing else.
 namespace Ixberex
 {
     public class SignSystem : TSingleton<SignSystem>
     {
         public void InitSignSystem()
         {
-            Log.i("SignSystem: stand-in, no sign-in service here.");
+            Log.i("SignSystem: stand-in, nothing to start here.");
         }
     }
 
