@@ -134,13 +134,12 @@ namespace Game.Tests
         public void WithoutAdsVideoButtonsDoNothingAndTheGameGoesOn()
         {
             TestGame.Boot();
-            string output = TestGame.Run("click StartButton", "wait 1", "click LevelUpButton", "wait 1", "click DoubleButton", "wait 1");
+            TestGame.Run("click StartButton", "wait 1", "click LevelUpButton", "wait 1", "click DoubleButton", "wait 1");
             Assert.Contains("LevelUpPanel", TestGame.Screen());
             Assert.Equal(new BigInteger(50), TestGame.coins);
             Assert.False(TSingleton<FacebookSocialAdapter>.S.isPublishLoggedIn);
 
-            output = TestGame.Run("click GetButton", "wait 1");
-            Assert.Contains("Bonus 1000", output);
+            Assert.Contains("Bonus 1000", TestGame.Run("click GetButton", "wait 1"));
         }
 
         private static UpgradeInfo SuperMode()

@@ -7,24 +7,22 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    // Unset (a serialized field left at 0) falls back to OutQuad, as DOTween's ease evaluation does.
     public enum Ease
     {
-        Unset, Linear, InOutSine, OutQuad, InOutFlash
+        Linear, InOutSine, InOutFlash
     }
 
     public enum LogBehaviour
     {
-        Default, ErrorsOnly
+        ErrorsOnly
     }
 
     public static class DOTween
     {
-        public static Ease defaultEaseType = Ease.OutQuad;
+        public static Ease defaultEaseType;
 
         private static readonly List<Tween> s_Tweens = new List<Tween>();
         private static DOTweenComponent s_Driver;
-        private static bool s_HadDriver;
 
         public static void Init(bool recycleAllByDefault, bool useSafeMode, LogBehaviour logBehaviour)
         {
@@ -33,9 +31,7 @@ namespace DG.Tweening
 
         public static Sequence Sequence()
         {
-            var sequence = new Sequence();
-            Add(sequence);
-            return sequence;
+            return new Sequence();
         }
 
         internal static void Add(Tween tween)
@@ -49,13 +45,13 @@ namespace DG.Tweening
             s_Tweens.Remove(tween);
         }
 
-        internal static void KillByTarget(UnityEngine.Object target, bool complete)
+        internal static void KillByTarget(UnityEngine.Object target)
         {
-            foreach (var tween in s_Tweens.ToArray())
+            foreach (var tween in s_Tweens)
             {
-                if (tween.m_Active && ReferenceEquals(tween.m_Target, target))
+                if (ReferenceEquals(tween.m_Target, target))
                 {
-                    tween.Kill(complete);
+                    tween.Kill();
                 }
             }
         }
@@ -66,28 +62,24 @@ namespace DG.Tweening
             {
                 return;
             }
-            // A driver that existed and is gone means the whole scene was torn down: its tweens go with it.
-            if (s_HadDriver)
-            {
-                s_Tweens.Clear();
-            }
+            // A driver that is gone means the whole scene was torn down: its tweens go with it.
+            s_Tweens.Clear();
             var go = new GameObject("[DOTween]");
             UnityEngine.Object.DontDestroyOnLoad(go);
             s_Driver = go.AddComponent<DOTweenComponent>();
-            s_HadDriver = true;
         }
 
         internal static void Tick(float deltaTime)
         {
             foreach (var tween in s_Tweens.ToArray())
             {
-                if (!tween.m_Active || tween.m_Nested)
+                if (!tween.m_Active)
                 {
                     continue;
                 }
                 if (tween.IsTargetGone())
                 {
-                    tween.Kill(false);
+                    tween.Kill();
                     continue;
                 }
                 if (tween.m_Playing)
@@ -95,7 +87,7 @@ namespace DG.Tweening
                     tween.Advance(deltaTime);
                 }
             }
-            s_Tweens.RemoveAll(t => !t.m_Active || t.m_Nested);
+            s_Tweens.RemoveAll(t => !t.m_Active);
         }
 
         internal static void Invoke(TweenCallback callback)
@@ -115,19 +107,10 @@ namespace DG.Tweening
             }
         }
 
+        // InOutFlash is approximated by the InOutSine curve (no flashes).
         internal static float Evaluate(Ease ease, float t)
         {
-            switch (ease)
-            {
-                case Ease.Linear:
-                    return t;
-                case Ease.InOutSine:
-                // InOutFlash is approximated by the InOutSine curve (no flashes).
-                case Ease.InOutFlash:
-                    return -0.5f * ((float)Math.Cos(Math.PI * t) - 1f);
-                default:
-                    return -t * (t - 2f);
-            }
+            return ease == Ease.Linear ? t : -0.5f * ((float)Math.Cos(Math.PI * t) - 1f);
         }
     }
 

@@ -7,17 +7,8 @@ namespace DG.Tweening
 {
     public static class DOTweenModuleUI
     {
-        public static Tweener DOFade(this Image target, float endValue, float duration)
-        {
-            return Fade(target, endValue, duration);
-        }
-
-        public static Tweener DOFade(this Text target, float endValue, float duration)
-        {
-            return Fade(target, endValue, duration);
-        }
-
-        private static Tweener Fade(Graphic target, float endValue, float duration)
+        // Fades an Image or a Text.
+        public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
             return new Tweener(target, duration, () =>
             {

@@ -37,7 +37,7 @@ namespace DG.Tweening
                 Vector3 applied = Vector3.zero;
                 return p =>
                 {
-                    Vector3 now = ValuePlugins.Lerp(Vector3.zero, byValue, p);
+                    Vector3 now = byValue * p;
                     target.localPosition = target.localPosition + (now - applied);
                     applied = now;
                 };
@@ -85,9 +85,9 @@ namespace DG.Tweening
         }
 
         // Kills the running tweens whose target is this component.
-        public static void DOKill(this Component target, bool complete = false)
+        public static void DOKill(this Component target)
         {
-            DOTween.KillByTarget(target, complete);
+            DOTween.KillByTarget(target);
         }
     }
 }

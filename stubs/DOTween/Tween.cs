@@ -19,9 +19,13 @@ namespace DG.Tweening
         internal float m_DelayElapsed;
         internal float m_Position;
         internal int m_CompletedLoops;
-        internal bool m_Nested;
         internal float m_SequenceStart;
         internal bool m_NestedComplete;
+
+        internal Tween()
+        {
+            DOTween.Add(this);
+        }
 
         // Puts the tween at a time within one loop (0..duration).
         internal abstract void Apply(float position);
@@ -77,7 +81,9 @@ namespace DG.Tweening
                     DOTween.Invoke(m_OnUpdate);
                     if (m_Active)
                     {
-                        Complete();
+                        m_Active = false;
+                        m_Playing = false;
+                        DOTween.Invoke(m_OnComplete);
                     }
                     return;
                 }
@@ -89,7 +95,8 @@ namespace DG.Tweening
             DOTween.Invoke(m_OnUpdate);
         }
 
-        // Nested in a sequence: local is the time since this tween's slot began. Nested tweens play once.
+        // Nested in a sequence: local is the time since this tween's slot began. Nested tweens play once
+        // and have no callbacks of their own.
         internal void Goto(float local)
         {
             float t = local - m_Delay;
@@ -98,53 +105,8 @@ namespace DG.Tweening
                 return;
             }
             EnsureStarted();
-            if (t >= m_Duration)
-            {
-                Apply(m_Duration);
-                DOTween.Invoke(m_OnUpdate);
-                m_NestedComplete = true;
-                DOTween.Invoke(m_OnComplete);
-                return;
-            }
-            Apply(t);
-            DOTween.Invoke(m_OnUpdate);
-        }
-
-        private void Complete()
-        {
-            m_Active = false;
-            m_Playing = false;
-            DOTween.Invoke(m_OnComplete);
-        }
-
-        internal void DoKill(bool complete)
-        {
-            if (!m_Active)
-            {
-                return;
-            }
-            if (complete)
-            {
-                EnsureStarted();
-                Apply(m_Duration);
-                Complete();
-                return;
-            }
-            m_Active = false;
-            m_Playing = false;
-        }
-
-        internal void DoRestart()
-        {
-            if (!m_Active)
-            {
-                return;
-            }
-            Rewind();
-            m_Position = 0f;
-            m_CompletedLoops = 0;
-            m_DelayElapsed = 0f;
-            m_Playing = true;
+            m_NestedComplete = t >= m_Duration;
+            Apply(Math.Min(t, m_Duration));
         }
     }
 
@@ -160,7 +122,6 @@ namespace DG.Tweening
             m_Duration = duration;
             m_Ease = DOTween.defaultEaseType;
             m_Setup = setup;
-            DOTween.Add(this);
         }
 
         internal override void Startup()
@@ -178,38 +139,27 @@ namespace DG.Tweening
     {
         private readonly List<Tween> m_Children = new List<Tween>();
 
-        internal Sequence()
-        {
-            m_Ease = Ease.Linear;
-        }
-
         internal void DoAppend(Tween tween)
         {
             DOTween.Remove(tween);
-            tween.m_Nested = true;
             tween.m_SequenceStart = m_Duration;
             m_Children.Add(tween);
             m_Duration += tween.m_Delay + tween.m_Duration;
         }
 
-        internal void DoAppendInterval(float interval)
-        {
-            m_Duration += interval;
-        }
-
+        // Sequences are only ever eased Linear: the position is the time itself.
         internal override void Apply(float position)
         {
             bool atEnd = position >= m_Duration;
-            float p = m_Duration > 0f ? DOTween.Evaluate(m_Ease, position / m_Duration) * m_Duration : position;
             foreach (var child in m_Children)
             {
                 if (atEnd)
                 {
                     child.Goto(float.PositiveInfinity);
                 }
-                else if (p >= child.m_SequenceStart)
+                else if (position >= child.m_SequenceStart)
                 {
-                    child.Goto(p - child.m_SequenceStart);
+                    child.Goto(position - child.m_SequenceStart);
                 }
             }
         }
@@ -226,14 +176,7 @@ namespace DG.Tweening
 
         internal override bool IsTargetGone()
         {
-            foreach (var child in m_Children)
-            {
-                if (child.IsTargetGone())
-                {
-                    return true;
-                }
-            }
-            return false;
+            return m_Children.Exists(child => child.IsTargetGone());
         }
     }
 }

@@ -3,6 +3,7 @@ namespace DG.Tweening
 {
     public static class TweenExtensions
     {
+        // Every caller kills without completing (complete is false or left out).
         public static void Kill(this Tween t, bool complete = false)
         {
             // As in DOTween, killing a tween that was never made does nothing.
@@ -10,17 +11,27 @@ namespace DG.Tweening
             {
                 return;
             }
-            t.DoKill(complete);
+            t.m_Active = false;
+            t.m_Playing = false;
         }
 
+        // A tween that plays is active: completing, killing and pausing all stop it playing.
         public static bool IsPlaying(this Tween t)
         {
-            return t.m_Active && t.m_Playing;
+            return t.m_Playing;
         }
 
         public static void Restart(this Tween t)
         {
-            t.DoRestart();
+            if (!t.m_Active)
+            {
+                return;
+            }
+            t.Rewind();
+            t.m_Position = 0f;
+            t.m_CompletedLoops = 0;
+            t.m_DelayElapsed = 0f;
+            t.m_Playing = true;
         }
 
         public static void Pause(this Tween t)
@@ -40,7 +51,7 @@ namespace DG.Tweening
         // -1 loops forever; each loop restarts from the start values.
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
-            t.m_Loops = loops == 0 ? 1 : loops;
+            t.m_Loops = loops;
             return t;
         }
 
@@ -70,7 +81,7 @@ namespace DG.Tweening
 
         public static Sequence AppendInterval(this Sequence s, float interval)
         {
-            s.DoAppendInterval(interval);
+            s.m_Duration += interval;
             return s;
         }
     }

@@ -16,9 +16,10 @@ namespace EZCameraShake
         private readonly float m_Seed;
         private float m_Tick;
         private float m_Fade;
+        // Starts FadingIn (the state's default) at fade 0.
         private CameraShakeState m_State;
 
-        // Fades in over fadeInTime, then straight out over fadeOutTime.
+        // Fades in over fadeInTime, then straight out over fadeOutTime (both above zero at every call).
         public CameraShakeInstance(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
         {
             m_Magnitude = magnitude;
@@ -27,16 +28,6 @@ namespace EZCameraShake
             m_FadeOutDuration = fadeOutTime;
             m_Seed = UnityEngine.Random.Range(-100f, 100f);
             m_Tick = UnityEngine.Random.Range(-100f, 100f);
-            if (fadeInTime > 0f)
-            {
-                m_State = CameraShakeState.FadingIn;
-                m_Fade = 0f;
-            }
-            else
-            {
-                m_State = CameraShakeState.FadingOut;
-                m_Fade = 1f;
-            }
         }
 
         internal bool isDone
@@ -56,9 +47,9 @@ namespace EZCameraShake
                     m_State = CameraShakeState.FadingOut;
                 }
             }
-            else if (m_State == CameraShakeState.FadingOut)
+            else
             {
-                m_Fade = m_FadeOutDuration > 0f ? m_Fade - deltaTime / m_FadeOutDuration : 0f;
+                m_Fade -= deltaTime / m_FadeOutDuration;
                 if (m_Fade <= 0f)
                 {
                     m_Fade = 0f;

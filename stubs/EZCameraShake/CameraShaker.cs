@@ -15,7 +15,6 @@ namespace EZCameraShake
         // The offsets put on last frame, taken off again before the new ones, so the rest pose stays the camera's own.
         private Vector3 m_AppliedPosition;
         private Vector3 m_AppliedRotation;
-        private bool m_HasApplied;
 
         private void OnEnable()
         {
@@ -30,18 +29,18 @@ namespace EZCameraShake
             }
         }
 
+        // The caller sets the new shake's influences.
         public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
         {
             var shake = new CameraShakeInstance(magnitude, roughness, fadeInTime, fadeOutTime);
-            shake.PositionInfluence = DefaultPosInfluence;
-            shake.RotationInfluence = DefaultRotInfluence;
             m_Shakes.Add(shake);
             return shake;
         }
 
         private void Update()
         {
-            if (m_Shakes.Count == 0 && !m_HasApplied)
+            // A shake ends faded to zero, so once none is left no offset is on the camera.
+            if (m_Shakes.Count == 0)
             {
                 return;
             }
@@ -62,7 +61,6 @@ namespace EZCameraShake
             transform.localEulerAngles = transform.localEulerAngles - m_AppliedRotation + rotation;
             m_AppliedPosition = position;
             m_AppliedRotation = rotation;
-            m_HasApplied = m_Shakes.Count > 0;
         }
 
         private static Vector3 Scale(Vector3 a, Vector3 b)

@@ -6,38 +6,24 @@ namespace HedgehogTeam.EasyTouch
 {
     public class EasyTouch : MonoBehaviour
     {
-        public delegate void TouchDownHandler(Gesture gesture);
-        public delegate void TouchUpHandler(Gesture gesture);
-
         // On_TouchDown fires every frame while the pointer is down, the first frame included.
-        public static event TouchDownHandler On_TouchDown;
-        public static event TouchUpHandler On_TouchUp;
+        public static event Action<Gesture> On_TouchDown;
+        public static event Action<Gesture> On_TouchUp;
 
         private static EasyTouch s_Instance;
 
         public bool enable = true;
 
+        // Made on first use: no scene object carries one.
         public static EasyTouch instance
         {
             get
             {
                 if (!s_Instance)
                 {
-                    s_Instance = FindObjectOfType<EasyTouch>();
-                    if (!s_Instance)
-                    {
-                        s_Instance = new GameObject("EasyTouch").AddComponent<EasyTouch>();
-                    }
+                    s_Instance = new GameObject("EasyTouch").AddComponent<EasyTouch>();
                 }
                 return s_Instance;
-            }
-        }
-
-        private void Awake()
-        {
-            if (!s_Instance)
-            {
-                s_Instance = this;
             }
         }
 
@@ -47,40 +33,31 @@ namespace HedgehogTeam.EasyTouch
             {
                 return;
             }
-            if (Input.GetMouseButton(0) && On_TouchDown != null)
+            if (Input.GetMouseButton(0))
             {
-                var gesture = MakeGesture();
-                foreach (TouchDownHandler handler in On_TouchDown.GetInvocationList())
-                {
-                    if (IsLive(handler))
-                    {
-                        handler(gesture);
-                    }
-                }
+                Raise(On_TouchDown);
             }
-            if (Input.GetMouseButtonUp(0) && On_TouchUp != null)
+            if (Input.GetMouseButtonUp(0))
             {
-                var gesture = MakeGesture();
-                foreach (TouchUpHandler handler in On_TouchUp.GetInvocationList())
-                {
-                    if (IsLive(handler))
-                    {
-                        handler(gesture);
-                    }
-                }
+                Raise(On_TouchUp);
             }
-        }
-
-        private static Gesture MakeGesture()
-        {
-            Vector3 p = Input.mousePosition;
-            return new Gesture { position = new Vector2(p.x, p.y) };
         }
 
         // Handlers of destroyed behaviours are skipped: the static events outlive a torn-down scene.
-        private static bool IsLive(Delegate handler)
+        private static void Raise(Action<Gesture> handlers)
         {
-            return !(handler.Target is UnityEngine.Object owner) || owner;
+            if (handlers == null)
+            {
+                return;
+            }
+            var gesture = new Gesture { position = Input.mousePosition };
+            foreach (Action<Gesture> handler in handlers.GetInvocationList())
+            {
+                if (!(handler.Target is UnityEngine.Object owner) || owner)
+                {
+                    handler(gesture);
+                }
+            }
         }
     }
 }

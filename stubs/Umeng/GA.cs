@@ -8,7 +8,7 @@ namespace Umeng
         // The game casts its own coin source codes (2..5) to this.
         public enum BonusSource
         {
-            Source1 = 1, Source2, Source3, Source4, Source5, Source6
+            Source2 = 2, Source3, Source4, Source5
         }
 
         public static void Bonus(double coin, BonusSource source)

@@ -2,20 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
-    }
-
     public static class Application
     {
         internal static string s_PersistentDataPath;
@@ -71,28 +61,7 @@ namespace UnityEngine
             get { return "com.sydatia.game"; }
         }
 
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static RuntimePlatform platform
-        {
-            get
-            {
-                if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
-                {
-                    return RuntimePlatform.WindowsPlayer;
-                }
-                if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
-                {
-                    return RuntimePlatform.OSXPlayer;
-                }
-                return RuntimePlatform.LinuxPlayer;
-            }
-        }
+        public static int targetFrameRate { get; set; }
 
         public static void OpenURL(string url)
         {
@@ -117,13 +86,12 @@ namespace UnityEngine
             get { return 1280; }
         }
 
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Handheld

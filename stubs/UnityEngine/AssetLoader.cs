@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's asset import: builds prefabs and ScriptableObjects from the JSON files under src/Resources.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -10,10 +9,6 @@ namespace UnityEngine
 {
     internal static class AssetLoader
     {
-        private static readonly JsonDocumentOptions s_JsonOptions = new JsonDocumentOptions
-        {
-            CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true
-        };
         private static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         private static readonly Dictionary<(Type, string), MemberInfo> s_Members = new Dictionary<(Type, string), MemberInfo>();
 
@@ -39,7 +34,7 @@ namespace UnityEngine
                 {
                     throw ctx.Error("", "a prefab must be a JSON object");
                 }
-                ctx.root = GameObject.CreateAsset(Path.GetFileNameWithoutExtension(file));
+                ctx.root = new GameObject(Path.GetFileNameWithoutExtension(file), true);
                 ReadObject(ctx, ctx.root, doc.RootElement, null);
                 for (int i = 0; i < ctx.fixups.Count; i++)
                 {
@@ -74,11 +69,7 @@ namespace UnityEngine
                         SetMember(ctx, asset, p.Name, p.Value, null);
                     }
                 }
-                FillDefaults(asset, 0);
-                for (int i = 0; i < ctx.fixups.Count; i++)
-                {
-                    ctx.fixups[i]();
-                }
+                FillDefaults(asset);
                 return asset;
             }
         }
@@ -87,7 +78,7 @@ namespace UnityEngine
         {
             try
             {
-                return JsonDocument.Parse(File.ReadAllBytes(file), s_JsonOptions);
+                return JsonDocument.Parse(File.ReadAllBytes(file));
             }
             catch (JsonException e)
             {
@@ -120,9 +111,6 @@ namespace UnityEngine
                         break;
                     case "$scale":
                         go.transform.localScale = (Vector3)ReadValue(ctx, typeof(Vector3), v, go, p.Name, null);
-                        break;
-                    case "$rotation":
-                        go.transform.localEulerAngles = (Vector3)ReadValue(ctx, typeof(Vector3), v, go, p.Name, null);
                         break;
                     case "$components":
                         foreach (JsonElement c in ReadArray(ctx, p.Name, v))
@@ -178,7 +166,7 @@ namespace UnityEngine
                 }
                 SetMember(ctx, c, p.Name, p.Value, go);
             }
-            FillDefaults(c, 0);
+            FillDefaults(c);
         }
 
         private static Component AddComponent(Context ctx, GameObject go, Type type)
@@ -187,17 +175,13 @@ namespace UnityEngine
             {
                 throw ctx.Error("$type", type.FullName + " is not a component that can be added");
             }
-            Component c = go.AddComponent(type);
-            if (c == null)
-            {
-                throw ctx.Error("$type", "cannot add " + type.FullName + " to \"" + go.name + "\"");
-            }
-            return c;
+            // A Transform field given a child object refers to that object's own transform.
+            return type == typeof(Transform) ? go.transform : go.AddComponent(type);
         }
 
         private static GameObject CreateChild(GameObject parent, string name)
         {
-            GameObject child = GameObject.CreateAsset(name);
+            GameObject child = new GameObject(name, true);
             child.transform.SetParent(parent.transform, false);
             return child;
         }
@@ -229,12 +213,6 @@ namespace UnityEngine
 
         private static void SetMember(Context ctx, object target, string key, JsonElement v, GameObject owner)
         {
-            Behaviour behaviour = target as Behaviour;
-            if (behaviour != null && key == "enabled")
-            {
-                behaviour.m_Enabled = (bool)ReadValue(ctx, typeof(bool), v, owner, key, null);
-                return;
-            }
             MemberInfo member = FindMember(target.GetType(), key);
             if (member == null)
             {
@@ -274,7 +252,7 @@ namespace UnityEngine
                 else if (t.Assembly == typeof(Object).Assembly)
                 {
                     PropertyInfo p = t.GetProperty(key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                    if (p != null && p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0)
+                    if (p != null && p.GetSetMethod() != null)
                     {
                         result = p;
                     }
@@ -294,14 +272,6 @@ namespace UnityEngine
         // the value returned now is then null.
         private static object ReadValue(Context ctx, Type type, JsonElement v, GameObject owner, string key, Action<object> late)
         {
-            if (v.ValueKind == JsonValueKind.Null)
-            {
-                if (type.IsValueType)
-                {
-                    throw ctx.Error(key, "null given for a " + type.Name);
-                }
-                return null;
-            }
             if (typeof(Object).IsAssignableFrom(type))
             {
                 return ReadReference(ctx, type, v, owner, key, late);
@@ -322,10 +292,6 @@ namespace UnityEngine
             {
                 try
                 {
-                    if (v.ValueKind == JsonValueKind.Number)
-                    {
-                        return Enum.ToObject(type, v.GetInt64());
-                    }
                     return Enum.Parse(type, ReadString(ctx, key, v));
                 }
                 catch (ArgumentException)
@@ -333,7 +299,7 @@ namespace UnityEngine
                     throw ctx.Error(key, "\"" + v + "\" is not a value of " + type.Name);
                 }
             }
-            if (type.IsPrimitive || type == typeof(decimal))
+            if (type.IsPrimitive)
             {
                 if (v.ValueKind != JsonValueKind.Number)
                 {
@@ -341,7 +307,7 @@ namespace UnityEngine
                 }
                 try
                 {
-                    if (type == typeof(float) || type == typeof(double) || type == typeof(decimal))
+                    if (type == typeof(float) || type == typeof(double))
                     {
                         return Convert.ChangeType(v.GetDouble(), type);
                     }
@@ -363,18 +329,6 @@ namespace UnityEngine
                 }
                 return array;
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                List<JsonElement> items = ReadArray(ctx, key, v);
-                IList list = (IList)Activator.CreateInstance(type);
-                Type itemType = type.GetGenericArguments()[0];
-                for (int i = 0; i < items.Count; i++)
-                {
-                    int index = i;
-                    list.Add(ReadValue(ctx, itemType, items[i], owner, key, x => list[index] = x));
-                }
-                return list;
-            }
             if (type.IsValueType && v.ValueKind == JsonValueKind.Array)
             {
                 return ReadStructArray(ctx, type, v, owner, key);
@@ -389,7 +343,7 @@ namespace UnityEngine
             {
                 SetMember(ctx, instance, p.Name, p.Value, owner);
             }
-            FillDefaults(instance, 0);
+            FillDefaults(instance);
             return instance;
         }
 
@@ -404,10 +358,6 @@ namespace UnityEngine
                 throw ctx.Error(key, "too many numbers for a " + type.Name);
             }
             object boxed = Activator.CreateInstance(type);
-            if (type == typeof(Color) && items.Count == 3)
-            {
-                boxed = new Color(0f, 0f, 0f, 1f);
-            }
             for (int i = 0; i < items.Count; i++)
             {
                 fields[i].SetValue(boxed, ReadValue(ctx, fields[i].FieldType, items[i], owner, key, null));
@@ -462,7 +412,7 @@ namespace UnityEngine
             ReadObject(ctx, child, v, carried);
             if (carried != null)
             {
-                FillDefaults(carried, 0);
+                FillDefaults(carried);
                 return carried;
             }
             return child;
@@ -487,8 +437,8 @@ namespace UnityEngine
             return c;
         }
 
-        // As the engine's serializer: serialized strings, arrays, lists and [Serializable] classes are never null.
-        private static void FillDefaults(object target, int depth)
+        // As the engine's serializer: serialized strings and arrays are never null.
+        private static void FillDefaults(object target)
         {
             for (Type t = target.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
             {
@@ -499,27 +449,13 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    Type ft = f.FieldType;
-                    if (ft == typeof(string))
+                    if (f.FieldType == typeof(string))
                     {
                         f.SetValue(target, "");
                     }
-                    else if (ft.IsArray && ft.GetArrayRank() == 1)
+                    else if (f.FieldType.IsArray)
                     {
-                        f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
-                    }
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
-                    {
-                        f.SetValue(target, Activator.CreateInstance(ft));
-                    }
-                    else if (depth < 7 && ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) &&
-                             !typeof(Delegate).IsAssignableFrom(ft) && !ft.IsGenericTypeDefinition &&
-                             (ft.IsDefined(typeof(SerializableAttribute), false) ||
-                              typeof(Events.UnityEventBase).IsAssignableFrom(ft)))
-                    {
-                        object instance = Object.CreateInstance(ft);
-                        FillDefaults(instance, depth + 1);
-                        f.SetValue(target, instance);
+                        f.SetValue(target, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                     }
                 }
             }

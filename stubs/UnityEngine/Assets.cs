@@ -1,12 +1,9 @@
 // Stand-in for the Unity engine's loaded asset types (TextAsset, Sprite, AudioClip, ScriptableObject): data only.
-using System.Text;
-
 namespace UnityEngine
 {
     public class TextAsset : Object
     {
         private byte[] m_Bytes;
-        private string m_Text;
 
         internal TextAsset(string name, byte[] bytes)
         {
@@ -17,20 +14,6 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return m_Bytes; }
-        }
-
-        // The file as UTF-8 text, without a byte order mark.
-        public string text
-        {
-            get
-            {
-                if (m_Text == null)
-                {
-                    int start = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
-                    m_Text = Encoding.UTF8.GetString(m_Bytes, start, m_Bytes.Length - start);
-                }
-                return m_Text;
-            }
         }
     }
 
@@ -44,7 +27,7 @@ namespace UnityEngine
 
         public Bounds bounds
         {
-            get { return new Bounds(Vector3.zero, new Vector3(1f, 1f, 0f)); }
+            get { return new Bounds { size = new Vector3(1f, 1f, 0f) }; }
         }
     }
 
@@ -54,11 +37,6 @@ namespace UnityEngine
         internal AudioClip(string name)
         {
             m_Name = name;
-        }
-
-        public float length
-        {
-            get { return 0f; }
         }
     }
 

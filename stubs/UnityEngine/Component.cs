@@ -24,17 +24,6 @@ namespace UnityEngine
             set { m_GameObject.m_Name = value; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return m_GameObject.CompareTag(tag);
-        }
-
         // Not destroyed, its object active in the hierarchy and, for a Behaviour, enabled.
         internal static bool IsLiveAndActive(Component c)
         {
@@ -51,19 +40,9 @@ namespace UnityEngine
             return m_GameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_GameObject.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return m_GameObject.GetComponentInChildren<T>(includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -93,11 +72,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && m_GameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -106,45 +80,25 @@ namespace UnityEngine
         [NonSerialized] internal bool m_Started;
         [NonSerialized] internal bool m_EnabledState;
         [NonSerialized] internal bool m_StartPending;
-        [NonSerialized] internal Engine.UpdateMethods m_UpdateMethods;
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public void StartCoroutine(IEnumerator routine)
         {
-            return Engine.StartCoroutine(this, routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine is not null && routine.m_Owner == this)
-            {
-                routine.m_Done = true;
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Engine.StopCoroutines(this, routine);
+            Engine.StartCoroutine(this, routine);
         }
 
         public void StopAllCoroutines()
         {
-            Engine.StopCoroutines(this, null);
+            Engine.StopCoroutines(this);
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    internal sealed class Coroutine
     {
         internal readonly MonoBehaviour m_Owner;
         internal readonly IEnumerator m_Routine;
         internal bool m_Done;
         internal int m_YieldFrame;
         internal float m_ResumeTime;
-        internal bool m_WaitTime;
-        internal Coroutine m_WaitingOn;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -153,7 +107,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
 

@@ -15,35 +15,16 @@ namespace UnityEngine
             public int paramCount;
         }
 
-        internal sealed class UpdateMethods
-        {
-            public MessageMethod update;
-            public MessageMethod lateUpdate;
-        }
-
         private static readonly List<GameObject> s_Roots = new List<GameObject>();
         private static readonly List<MonoBehaviour> s_PendingStarts = new List<MonoBehaviour>();
         private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        private static readonly List<Object> s_DestroyQueue = new List<Object>();
+        private static readonly List<GameObject> s_DestroyQueue = new List<GameObject>();
         private static readonly Dictionary<(Type, string, bool), MessageMethod> s_Methods =
             new Dictionary<(Type, string, bool), MessageMethod>();
-        private static readonly Dictionary<Type, UpdateMethods> s_UpdateMethods = new Dictionary<Type, UpdateMethods>();
-        private static MonoBehaviour[] s_Snapshot = new MonoBehaviour[256];
 
-        public static IList<GameObject> rootObjects
+        public static List<GameObject> rootObjects
         {
-            get
-            {
-                List<GameObject> result = new List<GameObject>(s_Roots.Count);
-                foreach (GameObject go in s_Roots)
-                {
-                    if (!go.m_Destroyed)
-                    {
-                        result.Add(go);
-                    }
-                }
-                return result;
-            }
+            get { return s_Roots.FindAll(go => !go.m_Destroyed); }
         }
 
         public static void Reset()
@@ -111,32 +92,9 @@ namespace UnityEngine
 
         // ---- scene membership and activation ----
 
-        internal static IEnumerable<GameObject> AllSceneObjects()
-        {
-            List<GameObject> result = new List<GameObject>();
-            foreach (GameObject root in s_Roots)
-            {
-                CollectTree(root, result);
-            }
-            return result;
-        }
-
-        private static void CollectTree(GameObject go, List<GameObject> result)
-        {
-            if (go.m_Destroyed)
-            {
-                return;
-            }
-            result.Add(go);
-            foreach (Transform child in go.m_Transform.m_Children)
-            {
-                CollectTree(child.m_GameObject, result);
-            }
-        }
-
         internal static void PutInScene(GameObject go)
         {
-            SetAsset(go, false);
+            AddToScene(go);
             if (go.m_Transform.m_Parent is null)
             {
                 AddRoot(go);
@@ -162,34 +120,23 @@ namespace UnityEngine
             get { return s_Roots; }
         }
 
-        internal static void SetAsset(GameObject go, bool asset)
+        // Makes an object built outside the scene (and its children) a scene object: its components become live.
+        internal static void AddToScene(GameObject go)
         {
-            if (go.m_IsAsset != asset)
+            if (go.m_IsAsset)
             {
-                go.m_IsAsset = asset;
+                go.m_IsAsset = false;
                 foreach (Component c in go.m_Components)
                 {
-                    if (c is Transform || c.m_Destroyed)
-                    {
-                        continue;
-                    }
-                    if (asset)
-                    {
-                        Object.Unregister(c);
-                    }
-                    else
+                    if (!(c is Transform) && !c.m_Destroyed)
                     {
                         Object.Register(c);
                     }
                 }
-                if (asset)
-                {
-                    s_Roots.Remove(go);
-                }
             }
             foreach (Transform child in go.m_Transform.m_Children)
             {
-                SetAsset(child.m_GameObject, asset);
+                AddToScene(child.m_GameObject);
             }
         }
 
@@ -230,14 +177,14 @@ namespace UnityEngine
             if (!mb.m_Awoken)
             {
                 mb.m_Awoken = true;
-                Call(mb, "Awake", null, false);
+                Call(mb, "Awake", null);
             }
             if (mb.m_Destroyed || !mb.m_Enabled || mb.m_EnabledState || !mb.m_GameObject.activeInHierarchy)
             {
                 return;
             }
             mb.m_EnabledState = true;
-            Call(mb, "OnEnable", null, false);
+            Call(mb, "OnEnable", null);
             if (!mb.m_Started && !mb.m_StartPending)
             {
                 mb.m_StartPending = true;
@@ -254,7 +201,7 @@ namespace UnityEngine
                 if (mb is not null)
                 {
                     DisableComponent(mb);
-                    StopCoroutines(mb, null);
+                    StopCoroutines(mb);
                 }
             }
             foreach (Transform child in go.m_Transform.m_Children.ToArray())
@@ -268,7 +215,7 @@ namespace UnityEngine
             if (mb.m_EnabledState)
             {
                 mb.m_EnabledState = false;
-                Call(mb, "OnDisable", null, false);
+                Call(mb, "OnDisable", null);
             }
         }
 
@@ -293,28 +240,20 @@ namespace UnityEngine
 
         // ---- destruction ----
 
-        internal static void QueueDestroy(Object obj)
+        internal static void QueueDestroy(GameObject go)
         {
-            s_DestroyQueue.Add(obj);
+            s_DestroyQueue.Add(go);
         }
 
         private static void ProcessDestroys()
         {
             while (s_DestroyQueue.Count > 0)
             {
-                Object[] batch = s_DestroyQueue.ToArray();
+                GameObject[] batch = s_DestroyQueue.ToArray();
                 s_DestroyQueue.Clear();
-                foreach (Object obj in batch)
+                foreach (GameObject go in batch)
                 {
-                    GameObject go = obj as GameObject;
-                    if (go is not null)
-                    {
-                        DestroyGameObjectNow(go);
-                    }
-                    else
-                    {
-                        DestroyComponentNow((Component)obj);
-                    }
+                    DestroyGameObjectNow(go);
                 }
             }
         }
@@ -343,15 +282,14 @@ namespace UnityEngine
             {
                 Component c = components[i];
                 c.m_Destroyed = true;
-                c.m_Removed = true;
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb is not null)
                 {
                     DisableComponent(mb);
-                    StopCoroutines(mb, null);
+                    StopCoroutines(mb);
                     if (mb.m_Awoken)
                     {
-                        Call(mb, "OnDestroy", null, false);
+                        Call(mb, "OnDestroy", null);
                     }
                 }
             }
@@ -360,26 +298,6 @@ namespace UnityEngine
                 child.m_GameObject.m_Destroyed = true;
                 DestroyTree(child.m_GameObject);
             }
-        }
-
-        private static void DestroyComponentNow(Component c)
-        {
-            if (c.m_Removed || c.m_GameObject.m_Removed)
-            {
-                return;
-            }
-            c.m_Removed = true;
-            MonoBehaviour mb = c as MonoBehaviour;
-            if (mb is not null)
-            {
-                DisableComponent(mb);
-                StopCoroutines(mb, null);
-                if (mb.m_Awoken)
-                {
-                    Call(mb, "OnDestroy", null, false);
-                }
-            }
-            c.m_GameObject.m_Components.Remove(c);
         }
 
         // ---- frame phases ----
@@ -396,109 +314,67 @@ namespace UnityEngine
                     if (!mb.m_Destroyed && !mb.m_Started && mb.m_EnabledState)
                     {
                         mb.m_Started = true;
-                        Call(mb, "Start", null, false);
+                        Call(mb, "Start", null);
                     }
                 }
             }
-        }
-
-        private static int TakeSnapshot()
-        {
-            List<MonoBehaviour> live = Object.FindLive<MonoBehaviour>();
-            int count = live.Count;
-            if (s_Snapshot.Length < count)
-            {
-                s_Snapshot = new MonoBehaviour[count * 2];
-            }
-            live.CopyTo(s_Snapshot);
-            return count;
         }
 
         private static void RunUpdates(bool late)
         {
-            int count = TakeSnapshot();
-            for (int i = 0; i < count; i++)
+            foreach (MonoBehaviour mb in Object.FindLive<MonoBehaviour>().ToArray())
             {
-                MonoBehaviour mb = s_Snapshot[i];
-                s_Snapshot[i] = null;
-                if (!mb.m_Started || !mb.m_EnabledState || mb.m_Destroyed)
+                if (mb.m_Started && mb.m_EnabledState && !mb.m_Destroyed)
                 {
-                    continue;
-                }
-                UpdateMethods methods = mb.m_UpdateMethods;
-                if (methods is null)
-                {
-                    Type type = mb.GetType();
-                    if (!s_UpdateMethods.TryGetValue(type, out methods))
+                    MessageMethod m = FindMethod(mb.GetType(), late ? "LateUpdate" : "Update", false);
+                    if (m is not null)
                     {
-                        methods = new UpdateMethods
-                        {
-                            update = FindMethod(type, "Update", false),
-                            lateUpdate = FindMethod(type, "LateUpdate", false)
-                        };
-                        s_UpdateMethods.Add(type, methods);
+                        Invoke(mb, m, null);
                     }
-                    mb.m_UpdateMethods = methods;
-                }
-                MessageMethod m = late ? methods.lateUpdate : methods.update;
-                if (m is not null)
-                {
-                    Invoke(mb, m, null);
                 }
             }
         }
 
         private static void Broadcast(string method, object arg)
         {
-            int count = TakeSnapshot();
-            MonoBehaviour[] snapshot = new MonoBehaviour[count];
-            Array.Copy(s_Snapshot, snapshot, count);
-            Array.Clear(s_Snapshot, 0, count);
-            foreach (MonoBehaviour mb in snapshot)
+            foreach (MonoBehaviour mb in Object.FindLive<MonoBehaviour>().ToArray())
             {
                 if (mb.m_EnabledState && !mb.m_Destroyed)
                 {
-                    Call(mb, method, arg, arg is not null);
+                    Call(mb, method, arg);
                 }
             }
         }
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (routine is null)
-            {
-                Debug.LogError("Coroutine couldn't be started because the routine is null.");
-                return null;
-            }
             if (owner.m_Destroyed || owner.m_GameObject.m_IsAsset || !owner.m_GameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.m_GameObject.m_Name +
                                "' is inactive!");
-                return null;
+                return;
             }
             Coroutine co = new Coroutine(owner, routine);
             s_Coroutines.Add(co);
             Advance(co);
-            return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_Coroutines)
             {
-                if (co.m_Owner == (object)owner && (routine is null || co.m_Routine == routine))
+                if (co.m_Owner == (object)owner)
                 {
                     co.m_Done = true;
                 }
             }
         }
 
+        // Runs the routine to its next yield: null waits a frame, WaitForSeconds that long in scaled time.
         private static void Advance(Coroutine co)
         {
-            co.m_WaitingOn = null;
-            co.m_WaitTime = false;
             bool more;
             try
             {
@@ -509,35 +385,14 @@ namespace UnityEngine
                 Debug.LogException(e);
                 more = false;
             }
-            if (co.m_Done)
-            {
-                return;
-            }
             if (!more)
             {
                 co.m_Done = true;
                 return;
             }
-            object current = co.m_Routine.Current;
             co.m_YieldFrame = Time.frameCount;
-            WaitForSeconds wait = current as WaitForSeconds;
-            if (wait is not null)
-            {
-                co.m_WaitTime = true;
-                co.m_ResumeTime = Time.time + wait.m_Seconds;
-                return;
-            }
-            Coroutine other = current as Coroutine;
-            if (other is not null)
-            {
-                co.m_WaitingOn = other;
-                return;
-            }
-            IEnumerator nested = current as IEnumerator;
-            if (nested is not null)
-            {
-                co.m_WaitingOn = StartCoroutine(co.m_Owner, nested);
-            }
+            WaitForSeconds wait = co.m_Routine.Current as WaitForSeconds;
+            co.m_ResumeTime = wait is not null ? Time.time + wait.m_Seconds : 0f;
         }
 
         private static void RunCoroutines()
@@ -546,76 +401,52 @@ namespace UnityEngine
             for (int i = 0; i < count; i++)
             {
                 Coroutine co = s_Coroutines[i];
-                if (co.m_Done || Time.frameCount <= co.m_YieldFrame)
+                if (!co.m_Done && Time.frameCount > co.m_YieldFrame && Time.time >= co.m_ResumeTime)
                 {
-                    continue;
+                    Advance(co);
                 }
-                if (co.m_WaitTime && Time.time < co.m_ResumeTime)
-                {
-                    continue;
-                }
-                if (co.m_WaitingOn is not null && !co.m_WaitingOn.m_Done)
-                {
-                    continue;
-                }
-                Advance(co);
             }
             s_Coroutines.RemoveAll(c => c.m_Done);
         }
 
         // ---- messages ----
 
-        internal static void SendMessage(GameObject go, string method, object arg, bool requireReceiver)
+        // To every live script on the object that has the method.
+        internal static void SendMessage(GameObject go, string method, object arg)
         {
             if (Object.IsNull(go) || go.m_IsAsset || !go.activeInHierarchy)
             {
                 return;
             }
-            bool received = false;
             List<Component> components = go.m_Components;
             for (int i = 0; i < components.Count; i++)
             {
                 MonoBehaviour mb = components[i] as MonoBehaviour;
-                if (mb is not null && !mb.m_Destroyed && Call(mb, method, arg, arg is not null))
+                if (mb is not null && !mb.m_Destroyed)
                 {
-                    received = true;
+                    Call(mb, method, arg);
                 }
-            }
-            if (!received && requireReceiver)
-            {
-                Debug.LogError("SendMessage " + method + " has no receiver!");
             }
         }
 
-        private static bool Call(MonoBehaviour mb, string method, object arg, bool hasArg)
+        private static void Call(MonoBehaviour mb, string method, object arg)
         {
-            MessageMethod m = FindMethod(mb.GetType(), method, hasArg);
-            if (m is null)
+            MessageMethod m = FindMethod(mb.GetType(), method, arg is not null);
+            if (m is not null)
             {
-                return false;
+                Invoke(mb, m, arg);
             }
-            Invoke(mb, m, arg);
-            return true;
         }
 
         private static void Invoke(MonoBehaviour mb, MessageMethod m, object arg)
         {
             try
             {
-                object result = m.method.Invoke(mb, m.paramCount == 0 ? null : new object[] { arg });
-                IEnumerator routine = result as IEnumerator;
-                if (routine is not null)
-                {
-                    StartCoroutine(mb, routine);
-                }
+                m.method.Invoke(mb, m.paramCount == 0 ? null : new object[] { arg });
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException ?? e);
-            }
-            catch (ArgumentException e)
-            {
-                Debug.LogException(e);
+                Debug.LogException(e.InnerException);
             }
         }
 

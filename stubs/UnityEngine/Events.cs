@@ -23,16 +23,6 @@ namespace UnityEngine.Events
             m_Listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            m_Listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in m_Listeners.ToArray())
@@ -50,16 +40,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             m_Listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_Listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
         }
 
         public void Invoke(T0 arg0)

@@ -4,50 +4,29 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver = 0,
-        DontRequireReceiver = 1
-    }
-
     public sealed class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> m_Components = new List<Component>();
-        [NonSerialized] internal Transform m_Transform;
+        [NonSerialized] internal readonly Transform m_Transform = new Transform();
         [NonSerialized] internal bool m_ActiveSelf = true;
         [NonSerialized] internal bool m_IsAsset;
-        [NonSerialized] internal bool m_DontDestroyOnLoad;
+        [NonSerialized] internal bool m_Removed;
         [NonSerialized] internal int m_Layer;
         [NonSerialized] internal string m_Tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name) : this(name, true, typeof(Transform))
+        public GameObject(string name) : this(name, true)
         {
             Engine.PutInScene(this);
         }
 
-        // Made outside the scene (an asset, or a copy being built by Instantiate): no life cycle.
-        internal GameObject(string name, bool asset, Type transformType)
+        // Made outside the scene (a prefab asset, or a copy being built by Instantiate): not found by Find*,
+        // no life-cycle calls.
+        internal GameObject(string name, bool asset)
         {
             m_Name = name;
             m_IsAsset = asset;
-            m_Transform = (Transform)CreateInstance(transformType);
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
-        }
-
-        // A prefab object: not in the scene, not found by Find*, its components get no life-cycle calls.
-        internal static GameObject CreateAsset(string name)
-        {
-            return new GameObject(name, true, typeof(Transform));
-        }
-
-        internal bool isAsset
-        {
-            get { return m_IsAsset; }
         }
 
         public Transform transform
@@ -70,11 +49,6 @@ namespace UnityEngine
         {
             get { return m_Tag; }
             set { m_Tag = value; }
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return m_Tag == tag;
         }
 
         public bool activeSelf
@@ -125,53 +99,21 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type componentType)
+        internal Component AddComponent(Type componentType)
         {
-            if (typeof(Transform).IsAssignableFrom(componentType))
-            {
-                if (componentType == typeof(RectTransform) && !(m_Transform is RectTransform))
-                {
-                    ReplaceTransform(new RectTransform());
-                    return m_Transform;
-                }
-                return componentType.IsInstanceOfType(m_Transform) ? m_Transform : null;
-            }
             Component c = (Component)CreateInstance(componentType);
             c.m_GameObject = this;
             m_Components.Add(c);
             if (!m_IsAsset)
             {
                 Register(c);
-                if (activeInHierarchy)
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb is not null && activeInHierarchy)
                 {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb is not null)
-                    {
-                        Engine.ActivateComponent(mb);
-                    }
+                    Engine.ActivateComponent(mb);
                 }
             }
             return c;
-        }
-
-        private void ReplaceTransform(Transform t)
-        {
-            Transform old = m_Transform;
-            t.m_GameObject = this;
-            t.CopyLocalsFrom(old);
-            t.m_Parent = old.m_Parent;
-            t.m_Children.AddRange(old.m_Children);
-            foreach (Transform child in t.m_Children)
-            {
-                child.m_Parent = t;
-            }
-            if (old.m_Parent is not null)
-            {
-                List<Transform> siblings = old.m_Parent.m_Children;
-                siblings[siblings.IndexOf(old)] = t;
-            }
-            m_Components[m_Components.IndexOf(old)] = t;
-            m_Transform = t;
         }
 
         public T GetComponent<T>()
@@ -219,34 +161,6 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            if (!includeInactive && !activeInHierarchy)
-            {
-                return default(T);
-            }
-            T found = GetComponent<T>();
-            if (found is not null)
-            {
-                return found;
-            }
-            List<Transform> children = m_Transform.m_Children;
-            for (int i = 0; i < children.Count; i++)
-            {
-                GameObject child = children[i].m_GameObject;
-                if (!includeInactive && !child.m_ActiveSelf)
-                {
-                    continue;
-                }
-                found = child.GetComponentInChildren<T>(includeInactive);
-                if (found is not null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> result = new List<T>();
@@ -269,26 +183,6 @@ namespace UnityEngine
                     child.CollectInChildren(result, includeInactive);
                 }
             }
-        }
-
-        public void SendMessage(string methodName)
-        {
-            Engine.SendMessage(this, methodName, null, true);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            Engine.SendMessage(this, methodName, value, true);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Engine.SendMessage(this, methodName, value, options == SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            Engine.SendMessage(this, methodName, null, options == SendMessageOptions.RequireReceiver);
         }
     }
 }

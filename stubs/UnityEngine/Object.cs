@@ -15,28 +15,17 @@ namespace UnityEngine
         private static readonly HashSet<Type> s_CoreTypes = new HashSet<Type>
         {
             typeof(Object), typeof(GameObject), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour),
-            typeof(Transform), typeof(RectTransform)
+            typeof(Transform)
         };
 
         [NonSerialized] internal string m_Name = "";
         [NonSerialized] internal bool m_Destroyed;
-        [NonSerialized] internal bool m_Removed;
         [NonSerialized] private readonly int m_InstanceId = ++s_NextInstanceId;
 
         public virtual string name
         {
             get { return m_Name; }
             set { m_Name = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return m_InstanceId;
-        }
-
-        public override string ToString()
-        {
-            return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")";
         }
 
         public override bool Equals(object other)
@@ -57,11 +46,6 @@ namespace UnityEngine
         internal static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.m_Destroyed;
-        }
-
-        internal static bool IsDestroyed(Object o)
-        {
-            return IsNull(o);
         }
 
         public static implicit operator bool(Object o)
@@ -87,56 +71,23 @@ namespace UnityEngine
 
         // ---- destruction ----
 
-        public static void Destroy(Object obj)
+        // Only game objects are destroyed here: at once marked, at the end of the frame removed.
+        public static void Destroy(GameObject go)
         {
-            if (IsNull(obj))
+            if (IsNull(go))
             {
                 return;
             }
-            GameObject go = obj as GameObject;
-            if (go is not null)
+            MarkDestroyed(go);
+            if (!go.m_IsAsset)
             {
-                MarkDestroyed(go);
-                if (!go.m_IsAsset)
-                {
-                    Engine.QueueDestroy(go);
-                }
-                return;
+                Engine.QueueDestroy(go);
             }
-            Component c = obj as Component;
-            if (c is not null)
-            {
-                if (c is Transform)
-                {
-                    Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
-                    return;
-                }
-                c.m_Destroyed = true;
-                Unregister(c);
-                if (!c.m_GameObject.m_IsAsset)
-                {
-                    Engine.QueueDestroy(c);
-                }
-                else
-                {
-                    c.m_GameObject.m_Components.Remove(c);
-                }
-                return;
-            }
-            obj.m_Destroyed = true;
         }
 
+        // There is only the one scene, never unloaded: nothing to keep.
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject;
-            if (go is null && target is Component)
-            {
-                go = ((Component)target).gameObject;
-            }
-            if (go is not null)
-            {
-                go.transform.root.gameObject.m_DontDestroyOnLoad = true;
-            }
         }
 
         private static void MarkDestroyed(GameObject go)
@@ -196,101 +147,38 @@ namespace UnityEngine
             return (List<T>)list;
         }
 
-        internal static void SendMessageTo(GameObject go, string method, object arg)
-        {
-            Engine.SendMessage(go, method, arg, false);
-        }
-
         // ---- search ----
 
-        public static T FindObjectOfType<T>() where T : Object
+        public static T FindObjectOfType<T>() where T : Component
         {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            if (typeof(Component).IsAssignableFrom(type))
+            foreach (T c in FindLive<T>())
             {
-                IList list;
-                if (s_LiveByType.TryGetValue(type, out list))
+                if (c.m_GameObject.activeInHierarchy)
                 {
-                    foreach (Component c in list)
-                    {
-                        if (c.m_GameObject.activeInHierarchy)
-                        {
-                            return c;
-                        }
-                    }
-                }
-                return null;
-            }
-            if (type == typeof(GameObject))
-            {
-                foreach (GameObject go in Engine.AllSceneObjects())
-                {
-                    if (go.activeInHierarchy)
-                    {
-                        return go;
-                    }
+                    return c;
                 }
             }
             return null;
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Component
         {
-            List<T> result = new List<T>();
-            if (typeof(Component).IsAssignableFrom(typeof(T)))
-            {
-                IList list;
-                if (s_LiveByType.TryGetValue(typeof(T), out list))
-                {
-                    foreach (Component c in list)
-                    {
-                        if (c.m_GameObject.activeInHierarchy)
-                        {
-                            result.Add((T)(object)c);
-                        }
-                    }
-                }
-            }
-            else if (typeof(T) == typeof(GameObject))
-            {
-                foreach (GameObject go in Engine.AllSceneObjects())
-                {
-                    if (go.activeInHierarchy)
-                    {
-                        result.Add((T)(object)go);
-                    }
-                }
-            }
-            return result.ToArray();
+            return FindLive<T>().FindAll(c => c.m_GameObject.activeInHierarchy).ToArray();
         }
 
         // ---- Instantiate ----
 
-        public static Object Instantiate(Object original)
-        {
-            return CloneObject(original, null, false, false);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)CloneObject(original, null, false, false);
+            return (T)CloneObject(original, null, false);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)CloneObject(original, parent, true, false);
+            return (T)CloneObject(original, parent, true);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)CloneObject(original, parent, true, worldPositionStays);
-        }
-
-        private static Object CloneObject(Object original, Transform parent, bool hasParent, bool worldPositionStays)
+        private static Object CloneObject(Object original, Transform parent, bool hasParent)
         {
             if (IsNull(original))
             {
@@ -322,16 +210,16 @@ namespace UnityEngine
             }
             copy.m_Name = sourceGo.m_Name + "(Clone)";
 
+            // Without a parent the copy is placed where the original is in the world; under one, locally.
             Transform t = copy.m_Transform;
-            Transform srcT = sourceGo.m_Transform;
-            if (!hasParent || worldPositionStays)
+            if (!hasParent)
             {
-                t.m_LocalPosition = srcT.position;
-                t.m_LocalRotation = srcT.rotation;
+                t.m_LocalPosition = sourceGo.m_Transform.position;
+                t.m_LocalRotation = sourceGo.m_Transform.rotation;
             }
-            if (hasParent && parent is not null)
+            if (parent is not null)
             {
-                t.SetParent(parent, worldPositionStays);
+                t.SetParent(parent, false);
             }
             else
             {
@@ -342,13 +230,15 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
-            GameObject dst = new GameObject(src.m_Name, true, src.m_Transform.GetType());
+            GameObject dst = new GameObject(src.m_Name, true);
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.m_Layer = src.m_Layer;
             dst.m_Tag = src.m_Tag;
             map[src] = dst;
             map[src.m_Transform] = dst.m_Transform;
-            dst.m_Transform.CopyLocalsFrom(src.m_Transform);
+            dst.m_Transform.m_LocalPosition = src.m_Transform.m_LocalPosition;
+            dst.m_Transform.m_LocalRotation = src.m_Transform.m_LocalRotation;
+            dst.m_Transform.m_LocalScale = src.m_Transform.m_LocalScale;
             for (int i = 0; i < src.m_Components.Count; i++)
             {
                 Component c = src.m_Components[i];
@@ -414,21 +304,13 @@ namespace UnityEngine
                 return map.TryGetValue(uo, out mapped) ? mapped : uo;
             }
             Type t = value.GetType();
-            if (t.IsPrimitive || t.IsEnum || value is string || value is decimal)
+            if (t.IsValueType || value is string)
             {
                 return value;
             }
             if (depth > 10)
             {
                 return null;
-            }
-            if (t.IsValueType)
-            {
-                if (t.Assembly != typeof(Object).Assembly && t.Assembly != typeof(object).Assembly)
-                {
-                    CopyFields(value, value, map, depth + 1);
-                }
-                return value;
             }
             Events.UnityEventBase unityEvent = value as Events.UnityEventBase;
             if (unityEvent is not null)
@@ -444,16 +326,6 @@ namespace UnityEngine
                     newArray.SetValue(CopyValue(array.GetValue(i), map, depth + 1), i);
                 }
                 return newArray;
-            }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList list = (IList)value;
-                IList newList = (IList)Activator.CreateInstance(t);
-                for (int i = 0; i < list.Count; i++)
-                {
-                    newList.Add(CopyValue(list[i], map, depth + 1));
-                }
-                return newList;
             }
             object copy = CreateInstance(t);
             CopyFields(value, copy, map, depth + 1);
@@ -501,21 +373,14 @@ namespace UnityEngine
 
         private static bool IsSerializableType(Type t)
         {
-            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType)
-            {
-                return true;
-            }
-            if (typeof(Object).IsAssignableFrom(t) || typeof(Events.UnityEventBase).IsAssignableFrom(t))
+            if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) ||
+                typeof(Events.UnityEventBase).IsAssignableFrom(t))
             {
                 return true;
             }
             if (t.IsArray)
             {
                 return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType());
-            }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                return IsSerializableType(t.GetGenericArguments()[0]);
             }
             return t.IsClass && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) &&
                    t.IsDefined(typeof(SerializableAttribute), false);

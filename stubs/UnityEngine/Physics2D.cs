@@ -39,7 +39,7 @@ namespace UnityEngine
 
             public int GetHashCode((CircleCollider2D, BoxCollider2D) pair)
             {
-                return pair.Item1.GetInstanceID() * 31 + pair.Item2.GetInstanceID();
+                return pair.Item1.GetHashCode() * 31 + pair.Item2.GetHashCode();
             }
         }
 
@@ -66,7 +66,6 @@ namespace UnityEngine
                 {
                     bestDistance = t;
                     best.m_Collider = box;
-                    best.m_Distance = t;
                     best.m_Point = origin + dir * t;
                     best.m_Normal = normal;
                 }
@@ -320,10 +319,8 @@ namespace UnityEngine
 
         private static void SendCollision(BoxCollider2D box, CircleCollider2D circle)
         {
-            Collision2D toBox = new Collision2D { m_Collider = circle, m_OtherCollider = box };
-            Collision2D toCircle = new Collision2D { m_Collider = box, m_OtherCollider = circle };
-            Send(box, "OnCollisionEnter2D", toBox);
-            Send(circle, "OnCollisionEnter2D", toCircle);
+            Send(box, "OnCollisionEnter2D", new Collision2D { m_Collider = circle });
+            Send(circle, "OnCollisionEnter2D", new Collision2D { m_Collider = box });
         }
 
         // To the collider's object and, when its body sits on another object, to the body's object too.
@@ -331,10 +328,10 @@ namespace UnityEngine
         {
             GameObject go = collider.gameObject;
             Rigidbody2D body = collider.attachedRigidbody;
-            Object.SendMessageTo(go, message, arg);
+            Engine.SendMessage(go, message, arg);
             if (body != null && body.gameObject != go)
             {
-                Object.SendMessageTo(body.gameObject, message, arg);
+                Engine.SendMessage(body.gameObject, message, arg);
             }
         }
 

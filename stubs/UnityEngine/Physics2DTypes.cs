@@ -36,11 +36,6 @@ namespace UnityEngine
         {
             m_Sleeping = true;
         }
-
-        public void WakeUp()
-        {
-            m_Sleeping = false;
-        }
     }
 
     public abstract class Collider2D : Behaviour
@@ -77,9 +72,6 @@ namespace UnityEngine
             }
         }
 
-        // World axis-aligned box of the shape (rotation is not applied).
-        public abstract Bounds bounds { get; }
-
         internal Vector2 worldCenter
         {
             get
@@ -109,16 +101,6 @@ namespace UnityEngine
                 return new Vector2(Mathf.Abs(m_Size.x * s.x), Mathf.Abs(m_Size.y * s.y));
             }
         }
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector2 c = worldCenter;
-                Vector2 s = worldSize;
-                return new Bounds(new Vector3(c.x, c.y, transform.position.z), new Vector3(s.x, s.y, 0f));
-            }
-        }
     }
 
     public class CircleCollider2D : Collider2D
@@ -139,33 +121,12 @@ namespace UnityEngine
                 return m_Radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
             }
         }
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector2 c = worldCenter;
-                float d = worldRadius * 2f;
-                return new Bounds(new Vector3(c.x, c.y, transform.position.z), new Vector3(d, d, 0f));
-            }
-        }
     }
 
-    // What one side of a contact is told: the other object, its collider and body, and its own collider.
+    // What one side of a contact is told: the other object and its body.
     public class Collision2D
     {
         internal Collider2D m_Collider;
-        internal Collider2D m_OtherCollider;
-
-        public Collider2D collider
-        {
-            get { return m_Collider; }
-        }
-
-        public Collider2D otherCollider
-        {
-            get { return m_OtherCollider; }
-        }
 
         // The other body's object when it has one, else the other collider's object.
         public GameObject gameObject
@@ -187,7 +148,6 @@ namespace UnityEngine
     {
         internal Vector2 m_Point;
         internal Vector2 m_Normal;
-        internal float m_Distance;
         internal Collider2D m_Collider;
 
         public Vector2 point
@@ -200,24 +160,9 @@ namespace UnityEngine
             get { return m_Normal; }
         }
 
-        public float distance
-        {
-            get { return m_Distance; }
-        }
-
         public Collider2D collider
         {
             get { return m_Collider; }
-        }
-
-        public Transform transform
-        {
-            get { return m_Collider != null ? m_Collider.transform : null; }
-        }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.m_Collider != null;
         }
     }
 
@@ -240,11 +185,6 @@ namespace UnityEngine
         public Vector2 direction
         {
             get { return m_Direction; }
-        }
-
-        public Vector2 GetPoint(float distance)
-        {
-            return m_Origin + m_Direction * distance;
         }
     }
 }

@@ -1,13 +1,11 @@
-// Stand-in for the Unity engine's camera, canvas, renderers, particles and audio source (UnityEngine): data only, nothing drawn or played.
+// Stand-in for the Unity engine's camera, renderers, particles and audio source (UnityEngine): data only, nothing drawn or played.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        [SerializeField] private bool m_Orthographic = true;
         [SerializeField] private float m_OrthographicSize = 5f;
-        [SerializeField] private float m_Aspect = -1f;
 
         // The first active, enabled camera tagged MainCamera.
         public static Camera main
@@ -18,7 +16,7 @@ namespace UnityEngine
                 for (int i = 0; i < cameras.Count; i++)
                 {
                     Camera c = cameras[i];
-                    if (c.m_Enabled && c.gameObject.CompareTag("MainCamera") && c.gameObject.activeInHierarchy)
+                    if (c.m_Enabled && c.m_GameObject.m_Tag == "MainCamera" && c.m_GameObject.activeInHierarchy)
                     {
                         return c;
                     }
@@ -27,30 +25,18 @@ namespace UnityEngine
             }
         }
 
-        public bool orthographic
-        {
-            get { return m_Orthographic; }
-            set { m_Orthographic = value; }
-        }
-
         public float orthographicSize
         {
             get { return m_OrthographicSize; }
             set { m_OrthographicSize = value; }
         }
 
-        public float aspect
-        {
-            get { return m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; }
-            set { m_Aspect = value; }
-        }
-
-        // The screen (pixels, origin bottom-left) covers the camera's view rectangle around its position.
+        // The screen (pixels, origin bottom-left) covers the orthographic view rectangle around the camera's position.
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             Vector3 center = transform.position;
             float halfHeight = m_OrthographicSize;
-            float halfWidth = halfHeight * aspect;
+            float halfWidth = halfHeight * ((float)Screen.width / Screen.height);
             return new Vector3(
                 center.x + (position.x / Screen.width * 2f - 1f) * halfWidth,
                 center.y + (position.y / Screen.height * 2f - 1f) * halfHeight,
@@ -61,47 +47,11 @@ namespace UnityEngine
         {
             Vector3 center = transform.position;
             float halfHeight = m_OrthographicSize;
-            float halfWidth = halfHeight * aspect;
+            float halfWidth = halfHeight * ((float)Screen.width / Screen.height);
             return new Vector3(
                 ((position.x - center.x) / halfWidth + 1f) * 0.5f * Screen.width,
                 ((position.y - center.y) / halfHeight + 1f) * 0.5f * Screen.height,
                 position.z - center.z);
-        }
-    }
-
-    public class Canvas : Behaviour
-    {
-        [SerializeField] private int m_SortingOrder;
-
-        public int sortingOrder
-        {
-            get { return m_SortingOrder; }
-            set { m_SortingOrder = value; }
-        }
-    }
-
-    public sealed class CanvasGroup : Behaviour
-    {
-        [SerializeField] private float m_Alpha = 1f;
-        [SerializeField] private bool m_Interactable = true;
-        [SerializeField] private bool m_BlocksRaycasts = true;
-
-        public float alpha
-        {
-            get { return m_Alpha; }
-            set { m_Alpha = Mathf.Clamp01(value); }
-        }
-
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
-
-        public bool blocksRaycasts
-        {
-            get { return m_BlocksRaycasts; }
-            set { m_BlocksRaycasts = value; }
         }
     }
 
@@ -145,23 +95,18 @@ namespace UnityEngine
     {
     }
 
+    // Nothing is emitted: playing, stopping and clearing change nothing here.
     public sealed class ParticleSystem : Component
     {
-        [SerializeField] private MinMaxGradient m_StartColor = new MinMaxGradient(Color.white);
-        [System.NonSerialized] private bool m_IsPlaying;
+        [SerializeField] private MinMaxGradient m_StartColor = Color.white;
 
         public struct MinMaxGradient
         {
             public Color color;
 
-            public MinMaxGradient(Color color)
-            {
-                this.color = color;
-            }
-
             public static implicit operator MinMaxGradient(Color color)
             {
-                return new MinMaxGradient(color);
+                return new MinMaxGradient { color = color };
             }
         }
 
@@ -186,48 +131,25 @@ namespace UnityEngine
             get { return new MainModule(this); }
         }
 
-        public bool isPlaying
-        {
-            get { return m_IsPlaying; }
-        }
-
-        public void Play(bool withChildren = true)
-        {
-            ForEach(withChildren, ps => ps.m_IsPlaying = true);
-        }
-
-        public void Stop(bool withChildren = true)
-        {
-            ForEach(withChildren, ps => ps.m_IsPlaying = false);
-        }
-
-        // Nothing is emitted here, so there are no particles to clear; the system keeps its play state.
-        public void Clear(bool withChildren = true)
+        public void Play()
         {
         }
 
-        private void ForEach(bool withChildren, System.Action<ParticleSystem> action)
+        public void Stop()
         {
-            if (!withChildren)
-            {
-                action(this);
-                return;
-            }
-            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
-            {
-                action(ps);
-            }
+        }
+
+        public void Clear()
+        {
         }
     }
 
+    // Nothing is heard: a source holds what it was told to play.
     public sealed class AudioSource : Behaviour
     {
         [SerializeField] private AudioClip m_Clip;
         [SerializeField] private bool m_Loop;
         [SerializeField] private float m_Volume = 1f;
-        [SerializeField] private bool m_Mute;
-        [System.NonSerialized] private bool m_Playing;
-        [System.NonSerialized] private float m_PlayStart;
 
         public AudioClip clip
         {
@@ -247,34 +169,12 @@ namespace UnityEngine
             set { m_Volume = Mathf.Clamp01(value); }
         }
 
-        public bool mute
-        {
-            get { return m_Mute; }
-            set { m_Mute = value; }
-        }
-
-        // Nothing is heard; a clip counts as playing for its length in real time, or until stopped when looping.
-        public bool isPlaying
-        {
-            get
-            {
-                if (!m_Playing || m_Clip == null)
-                {
-                    return false;
-                }
-                return m_Loop || Time.realtimeSinceStartup - m_PlayStart < m_Clip.length;
-            }
-        }
-
         public void Play()
         {
-            m_Playing = true;
-            m_PlayStart = Time.realtimeSinceStartup;
         }
 
         public void Stop()
         {
-            m_Playing = false;
         }
     }
 }

@@ -8,9 +8,8 @@ namespace UnityEngine
     public static class Resources
     {
         // Tried in this order for a path given without extension.
-        private static readonly string[] s_Extensions = { ".prefab", ".asset", ".txt", ".bytes", ".json", ".png", ".wav" };
+        private static readonly string[] s_Extensions = { ".prefab", ".asset", ".txt", ".bytes", ".png", ".wav" };
         private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-        private static readonly HashSet<string> s_Loading = new HashSet<string>();
 
         public static Object Load(string path)
         {
@@ -40,33 +39,16 @@ namespace UnityEngine
                     return asset;
                 }
                 GameObject go = asset as GameObject;
-                if (go != null && typeof(Component).IsAssignableFrom(systemTypeInstance))
+                if (go is not null && typeof(Component).IsAssignableFrom(systemTypeInstance))
                 {
                     Component c = go.GetComponent(systemTypeInstance);
-                    if (c != null)
+                    if (c is not null)
                     {
                         return c;
                     }
                 }
             }
             return null;
-        }
-
-        // Forgets the loaded asset; the next Load reads its file again.
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            List<string> keys = new List<string>();
-            foreach (KeyValuePair<string, Object> pair in s_Cache)
-            {
-                if (ReferenceEquals(pair.Value, assetToUnload))
-                {
-                    keys.Add(pair.Key);
-                }
-            }
-            for (int i = 0; i < keys.Count; i++)
-            {
-                s_Cache.Remove(keys[i]);
-            }
         }
 
         private static Object LoadFile(string file)
@@ -76,35 +58,24 @@ namespace UnityEngine
             {
                 return asset;
             }
-            if (!s_Loading.Add(file))
+            string name = Path.GetFileNameWithoutExtension(file);
+            switch (Path.GetExtension(file))
             {
-                throw new InvalidDataException("Asset " + file + " refers to itself through its references.");
-            }
-            try
-            {
-                string name = Path.GetFileNameWithoutExtension(file);
-                switch (Path.GetExtension(file))
-                {
-                    case ".prefab":
-                        asset = AssetLoader.LoadPrefab(file);
-                        break;
-                    case ".asset":
-                        asset = AssetLoader.LoadScriptableObject(file);
-                        break;
-                    case ".png":
-                        asset = new Sprite(name);
-                        break;
-                    case ".wav":
-                        asset = new AudioClip(name);
-                        break;
-                    default:
-                        asset = new TextAsset(name, File.ReadAllBytes(file));
-                        break;
-                }
-            }
-            finally
-            {
-                s_Loading.Remove(file);
+                case ".prefab":
+                    asset = AssetLoader.LoadPrefab(file);
+                    break;
+                case ".asset":
+                    asset = AssetLoader.LoadScriptableObject(file);
+                    break;
+                case ".png":
+                    asset = new Sprite(name);
+                    break;
+                case ".wav":
+                    asset = new AudioClip(name);
+                    break;
+                default:
+                    asset = new TextAsset(name, File.ReadAllBytes(file));
+                    break;
             }
             s_Cache[file] = asset;
             return asset;

@@ -3,13 +3,10 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        // Every live root object, those kept with DontDestroyOnLoad included: there is only this scene.
+        // Every live root object: there is only this scene.
         public GameObject[] GetRootGameObjects()
         {
-            System.Collections.Generic.IList<GameObject> roots = Engine.rootObjects;
-            GameObject[] result = new GameObject[roots.Count];
-            roots.CopyTo(result, 0);
-            return result;
+            return Engine.rootObjects.ToArray();
         }
     }
 

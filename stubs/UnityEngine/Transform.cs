@@ -1,11 +1,10 @@
-// Stand-in for the Unity engine's Transform and RectTransform (UnityEngine): hierarchy, positions and scales (rotation kept, not applied).
+// Stand-in for the Unity engine's Transform (UnityEngine): hierarchy, positions and scales (rotation kept, not applied).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform m_Parent;
         [NonSerialized] internal readonly List<Transform> m_Children = new List<Transform>();
@@ -13,19 +12,11 @@ namespace UnityEngine
         [NonSerialized] internal Quaternion m_LocalRotation = Quaternion.identity;
         [NonSerialized] internal Vector3 m_LocalScale = Vector3.one;
 
-        internal virtual void CopyLocalsFrom(Transform other)
-        {
-            m_LocalPosition = other.m_LocalPosition;
-            m_LocalRotation = other.m_LocalRotation;
-            m_LocalScale = other.m_LocalScale;
-        }
-
         // ---- hierarchy ----
 
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -48,10 +39,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
-            if (index < 0 || index >= m_Children.Count)
-            {
-                throw new UnityException("Transform child out of bounds");
-            }
             return m_Children[index];
         }
 
@@ -78,37 +65,16 @@ namespace UnityEngine
             return current;
         }
 
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t is not null; t = t.m_Parent)
-            {
-                if (t == (object)parent)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_Children.ToArray().GetEnumerator();
-        }
-
         public void SetParent(Transform parent)
         {
             SetParent(parent, true);
         }
 
+        // A prefab's object put under a scene object joins the scene.
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (parent == (object)m_Parent)
             {
-                return;
-            }
-            if (parent is not null && parent.IsChildOf(this))
-            {
-                Debug.LogError("Cannot make a transform a child of itself or of one of its children.");
                 return;
             }
             GameObject go = m_GameObject;
@@ -137,15 +103,9 @@ namespace UnityEngine
                 m_LocalScale = parent is null ? worldScale : Divide(worldScale, parent.lossyScale);
             }
 
-            bool asset = parent is not null ? parent.m_GameObject.m_IsAsset : go.m_IsAsset;
-            if (asset != go.m_IsAsset)
+            if (go.m_IsAsset && parent is not null && !parent.m_GameObject.m_IsAsset)
             {
-                if (asset && wasLive)
-                {
-                    Engine.Deactivate(go);
-                    wasLive = false;
-                }
-                Engine.SetAsset(go, asset);
+                Engine.AddToScene(go);
             }
             if (parent is null)
             {
@@ -162,24 +122,17 @@ namespace UnityEngine
             }
         }
 
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             if (m_Parent is not null)
             {
-                List<Transform> list = m_Parent.m_Children;
-                list.Remove(this);
-                list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+                m_Parent.m_Children.Remove(this);
+                m_Parent.m_Children.Add(this);
             }
             else if (Engine.roots.Remove(m_GameObject))
             {
-                List<GameObject> list = Engine.roots;
-                list.Insert(Mathf.Clamp(index, 0, list.Count), m_GameObject);
+                Engine.roots.Add(m_GameObject);
             }
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
         }
 
         // ---- positions, scales, rotations ----
@@ -273,59 +226,14 @@ namespace UnityEngine
             m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
         }
 
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle));
-        }
-
         public Vector3 TransformPoint(Vector3 position)
         {
             return this.position + Vector3.Scale(lossyScale, position);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 position)
-        {
-            return Divide(position - this.position, lossyScale);
-        }
-
         private static Vector3 Divide(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
-        }
-    }
-
-    public class RectTransform : Transform
-    {
-        [NonSerialized] internal Vector2 m_SizeDelta = new Vector2(100f, 100f);
-
-        internal override void CopyLocalsFrom(Transform other)
-        {
-            base.CopyLocalsFrom(other);
-            RectTransform rt = other as RectTransform;
-            if (rt is not null)
-            {
-                m_SizeDelta = rt.m_SizeDelta;
-            }
-        }
-
-        // Anchors are taken to meet at the parent's reference point, so the anchored position is the local one.
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
-            set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
-        }
-
-        public Vector2 sizeDelta
-        {
-            get { return m_SizeDelta; }
-            set { m_SizeDelta = value; }
-        }
-    }
-
-    public class UnityException : Exception
-    {
-        public UnityException(string message) : base(message)
-        {
         }
     }
 }

@@ -8,23 +8,19 @@ namespace UnityEngine.UI
     {
         [SerializeField] private Color m_Color = Color.white;
 
-        public virtual Color color
+        public Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] private string m_Text = "";
         [SerializeField] private int m_FontSize = 14;
 
-        public virtual string text
+        public string text
         {
             get { return m_Text; }
             set { m_Text = value ?? ""; }
@@ -38,7 +34,7 @@ namespace UnityEngine.UI
 
         // No font is loaded: the widest line is measured at half the font size per character,
         // and the full font size for wide (CJK) characters.
-        public virtual float preferredWidth
+        public float preferredWidth
         {
             get
             {
@@ -57,7 +53,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] private Sprite m_Sprite;
         [SerializeField] private float m_FillAmount = 1f;
@@ -75,7 +71,7 @@ namespace UnityEngine.UI
         }
 
         // The sprite's width in canvas pixels (100 pixels per world unit); 0 without a sprite.
-        public virtual float preferredWidth
+        public float preferredWidth
         {
             get { return m_Sprite == null ? 0f : m_Sprite.bounds.size.x * 100f; }
         }
@@ -104,7 +100,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return m_OnClick; }
-            set { m_OnClick = value; }
         }
     }
 
@@ -134,61 +129,15 @@ namespace UnityEngine.UI
         }
     }
 
+    // A value from 0 to 1.
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        [SerializeField] private float m_MinValue;
-        [SerializeField] private float m_MaxValue = 1f;
         [SerializeField] private float m_Value;
-        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set
-            {
-                m_MinValue = value;
-                Set(m_Value);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set
-            {
-                m_MaxValue = value;
-                Set(m_Value);
-            }
-        }
 
         public float value
         {
             get { return m_Value; }
-            set { Set(value); }
-        }
-
-        private void Set(float input)
-        {
-            float clamped = m_MinValue <= m_MaxValue
-                ? Mathf.Clamp(input, m_MinValue, m_MaxValue)
-                : Mathf.Clamp(input, m_MaxValue, m_MinValue);
-            if (m_Value == clamped)
-            {
-                return;
-            }
-            m_Value = clamped;
-            m_OnValueChanged.Invoke(clamped);
+            set { m_Value = Mathf.Clamp01(value); }
         }
     }
 
@@ -199,41 +148,19 @@ namespace UnityEngine.UI
         {
         }
 
-        [Serializable]
-        public class OnChangeEvent : UnityEvent<string>
-        {
-        }
-
         [SerializeField] private string m_Text = "";
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
-        [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
         public SubmitEvent onEndEdit
         {
             get { return m_OnEndEdit; }
-            set { m_OnEndEdit = value; }
         }
 
-        public OnChangeEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        // Setting the text fires onValueChanged when it changes; ending the edit is the caller's onEndEdit.Invoke.
+        // Ending the edit is the caller's onEndEdit.Invoke.
         public string text
         {
             get { return m_Text; }
-            set
-            {
-                string newText = value ?? "";
-                if (m_Text == newText)
-                {
-                    return;
-                }
-                m_Text = newText;
-                m_OnValueChanged.Invoke(newText);
-            }
+            set { m_Text = value ?? ""; }
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DG.Tweening.Plugins
 
         internal static Vector3 Lerp(Vector3 from, Vector3 to, float t)
         {
-            return new Vector3(Lerp(from.x, to.x, t), Lerp(from.y, to.y, t), Lerp(from.z, to.z, t));
+            return from + (to - from) * t;
         }
 
         // Shortest signed turn from one angle to another, in degrees.

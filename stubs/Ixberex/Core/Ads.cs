@@ -1,6 +1,5 @@
 // Stand-in for the Ixberex framework's ad services (AdsMgr, AdInterface, AdDisplayer): no ad is ever ready unless a test says so.
 using System;
-using System.Collections.Generic;
 
 namespace Ixberex
 {
@@ -17,7 +16,7 @@ namespace Ixberex
 
     public class AdsMgr : TSingleton<AdsMgr>
     {
-        private Dictionary<string, AdInterface> m_Ads = new Dictionary<string, AdInterface>();
+        private AdInterface m_Ad = new AdInterface();
 
         internal bool testAdReady { get; private set; }
 
@@ -33,15 +32,12 @@ namespace Ixberex
             Log.i("AdsMgr: no ad data to load.");
         }
 
+        /// <summary>
+        /// Every placement is alike here: ready only when a test says so.
+        /// </summary>
         public AdInterface GetAdInterface(string placementID)
         {
-            AdInterface ad;
-            if (!m_Ads.TryGetValue(placementID ?? string.Empty, out ad))
-            {
-                ad = new AdInterface();
-                m_Ads.Add(placementID ?? string.Empty, ad);
-            }
-            return ad;
+            return m_Ad;
         }
 
         /// <summary>
@@ -60,7 +56,7 @@ namespace Ixberex
     /// </summary>
     public class AdDisplayer
     {
-        private string m_PlacementID = string.Empty;
+        private string m_PlacementID;
         private Action<bool, bool, string> m_OnShowResult;
 
         public static AdDisplayer Builder()

@@ -41,7 +41,7 @@ namespace Ixberex
 
         public void SetDirtyRecorder(DataDirtyRecorder recorder)
         {
-            m_DirtyRecorder = recorder ?? new DataDirtyRecorder();
+            m_DirtyRecorder = recorder;
         }
 
         public void SetDataDirty()

@@ -20,7 +20,7 @@ namespace Ixberex
 
         public DataStreamReader(byte[] data)
         {
-            string text = Encoding.UTF8.GetString(data ?? new byte[0]).TrimStart('\uFEFF');
+            string text = Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
             string[] lines = text.Split('\n');
             for (int i = 0; i < lines.Length; ++i)
             {

@@ -34,16 +34,8 @@ namespace Ixberex
     {
         private Dictionary<int, List<OnEvent>> m_Listeners = new Dictionary<int, List<OnEvent>>();
 
-        public EventSystem()
-        {
-        }
-
         public void Register<T>(T key, OnEvent fun)
         {
-            if (fun == null)
-            {
-                return;
-            }
             int id = Convert.ToInt32(key);
             List<OnEvent> list;
             if (!m_Listeners.TryGetValue(id, out list))
@@ -73,7 +65,7 @@ namespace Ixberex
         {
             int id = Convert.ToInt32(key);
             List<OnEvent> list;
-            if (!m_Listeners.TryGetValue(id, out list) || list.Count == 0)
+            if (!m_Listeners.TryGetValue(id, out list))
             {
                 return;
             }

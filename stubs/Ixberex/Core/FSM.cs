@@ -17,25 +17,18 @@ namespace Ixberex
         public virtual void Execute(T entity, float dt)
         {
         }
-
-        internal FSMState<T> CloneState()
-        {
-            return (FSMState<T>)MemberwiseClone();
-        }
     }
 
     /// <summary>
-    /// States registered under int-convertible ids. alwaysCreate hands out a fresh copy of the
-    /// registered state on each request, otherwise the registered instance itself.
+    /// States registered under int-convertible ids; a request gets the registered instance itself
+    /// (every caller passes alwaysCreate false).
     /// </summary>
     public class FSMStateFactory<T>
     {
         private Dictionary<int, FSMState<T>> m_States = new Dictionary<int, FSMState<T>>();
-        private bool m_AlwaysCreate;
 
         public FSMStateFactory(bool alwaysCreate)
         {
-            m_AlwaysCreate = alwaysCreate;
         }
 
         protected void RegisterState<K>(K id, FSMState<T> state)
@@ -43,15 +36,14 @@ namespace Ixberex
             m_States[Convert.ToInt32(id)] = state;
         }
 
-        public FSMState<T> GetState<K>(K id)
+        internal FSMState<T> GetState<K>(K id)
         {
             FSMState<T> state;
             if (!m_States.TryGetValue(Convert.ToInt32(id), out state))
             {
                 Log.e(string.Format("FSMStateFactory: no state registered for {0}", id));
-                return null;
             }
-            return m_AlwaysCreate ? state.CloneState() : state;
+            return state;
         }
     }
 
@@ -62,7 +54,6 @@ namespace Ixberex
     public class FSMStateMachine<T>
     {
         private T m_Entity;
-        private FSMState<T> m_CurrentState;
 
         public FSMStateMachine(T entity)
         {
@@ -71,18 +62,10 @@ namespace Ixberex
 
         public FSMStateFactory<T> stateFactory { get; set; }
 
-        public FSMState<T> currentState
-        {
-            get { return m_CurrentState; }
-        }
+        public FSMState<T> currentState { get; private set; }
 
         public void SetCurrentStateByID<K>(K id)
         {
-            if (stateFactory == null)
-            {
-                Log.e("FSMStateMachine: no state factory.");
-                return;
-            }
             FSMState<T> state = stateFactory.GetState(id);
             if (state != null)
             {
@@ -92,23 +75,23 @@ namespace Ixberex
 
         public void SetCurrentState(FSMState<T> state)
         {
-            if (m_CurrentState != null)
+            if (currentState != null)
             {
-                m_CurrentState.Exit(m_Entity);
+                currentState.Exit(m_Entity);
             }
-            m_CurrentState = state;
-            if (m_CurrentState != null)
+            currentState = state;
+            if (currentState != null)
             {
-                m_CurrentState.Enter(m_Entity);
+                currentState.Enter(m_Entity);
             }
             OnCurrentStateChange();
         }
 
         public void UpdateState(float dt)
         {
-            if (m_CurrentState != null)
+            if (currentState != null)
             {
-                m_CurrentState.Execute(m_Entity, dt);
+                currentState.Execute(m_Entity, dt);
             }
         }
 

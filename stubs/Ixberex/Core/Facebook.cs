@@ -84,17 +84,13 @@ namespace Ixberex
     /// </summary>
     public class FBPhotoView : MonoBehaviour
     {
-        private UserInfoBase m_UserBase;
-        private Action m_ShowCallback;
-
         public UserInfoBase userBase
         {
-            set { m_UserBase = value; }
+            set { }
         }
 
         public void RegisterShowCallback(Action callback)
         {
-            m_ShowCallback = callback;
         }
     }
 }

@@ -44,44 +44,28 @@ namespace Ixberex
     {
         /// <summary>
         /// Separates the digits of an integer string with commas every groupSize digits from the
-        /// right, e.g. ("1234567", 3) gives "1,234,567"; a sign is kept.
+        /// right, e.g. ("1234567", 3) gives "1,234,567"; a minus sign is kept.
         /// </summary>
         public static string Convert2CurrencyFormat(string number, int groupSize)
         {
-            if (string.IsNullOrEmpty(number) || groupSize <= 0)
+            int start = number.StartsWith("-") ? 1 : 0;
+            StringBuilder builder = new StringBuilder(number);
+            for (int i = number.Length - groupSize; i > start; i -= groupSize)
             {
-                return number;
-            }
-            string sign = string.Empty;
-            string digits = number.Trim();
-            if (digits.StartsWith("-") || digits.StartsWith("+"))
-            {
-                sign = digits.Substring(0, 1);
-                digits = digits.Substring(1);
-            }
-            StringBuilder builder = new StringBuilder(sign);
-            for (int i = 0; i < digits.Length; ++i)
-            {
-                if (i > 0 && (digits.Length - i) % groupSize == 0)
-                {
-                    builder.Append(',');
-                }
-                builder.Append(digits[i]);
+                builder.Insert(i, ',');
             }
             return builder.ToString();
         }
     }
 
     /// <summary>
-    /// The game's random numbers, from one seedable generator.
+    /// The game's random numbers: the engine's seedable generator.
     /// </summary>
     public static class RandomHelper
     {
-        private static Random s_Random = new Random();
-
         public static int seed
         {
-            set { s_Random = new Random(value); }
+            set { UnityEngine.Random.InitState(value); }
         }
 
         /// <summary>
@@ -89,12 +73,12 @@ namespace Ixberex
         /// </summary>
         public static int Range(int min, int max)
         {
-            return max <= min ? min : s_Random.Next(min, max);
+            return UnityEngine.Random.Range(min, max);
         }
 
         public static float Range(float min, float max)
         {
-            return min + (float)s_Random.NextDouble() * (max - min);
+            return UnityEngine.Random.Range(min, max);
         }
     }
 }

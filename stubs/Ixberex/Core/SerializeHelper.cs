@@ -65,11 +65,6 @@ namespace Ixberex
             Formatting = Formatting.Indented,
         };
 
-        private static string ToJson(object obj)
-        {
-            return JsonConvert.SerializeObject(obj, s_Settings);
-        }
-
         private static T FromJson<T>(string json)
         {
             return JsonConvert.DeserializeObject<T>(json, s_Settings);
@@ -86,7 +81,7 @@ namespace Ixberex
                 Directory.CreateDirectory(folder);
             }
             string temp = path + ".tmp";
-            File.WriteAllText(temp, ToJson(obj));
+            File.WriteAllText(temp, JsonConvert.SerializeObject(obj, s_Settings));
             File.Move(temp, path, true);
         }
 

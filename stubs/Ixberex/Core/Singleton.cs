@@ -36,17 +36,12 @@ namespace Ixberex
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
     public class TMonoSingletonAttribute : Attribute
     {
-        private string m_Path;
-
         public TMonoSingletonAttribute(string path)
         {
-            m_Path = path;
+            this.path = path;
         }
 
-        public string path
-        {
-            get { return m_Path; }
-        }
+        public string path { get; private set; }
     }
 
     public static class MonoSingleton
@@ -58,7 +53,8 @@ namespace Ixberex
     }
 
     /// <summary>
-    /// Component singleton: the scene's instance, or a new object at the attribute's path (or named after T).
+    /// Component singleton: the scene's instance, or a new object at the attribute's path (or named after T);
+    /// the path's root is reused when the scene has it.
     /// </summary>
     public class TMonoSingleton<T> : MonoBehaviour where T : TMonoSingleton<T>
     {
@@ -83,41 +79,27 @@ namespace Ixberex
         private static T CreateInstance()
         {
             TMonoSingletonAttribute attribute = (TMonoSingletonAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(TMonoSingletonAttribute));
-            GameObject go = attribute != null && !string.IsNullOrEmpty(attribute.path)
-                ? CreatePath(attribute.path) : new GameObject(typeof(T).Name);
+            string path = attribute != null ? attribute.path : typeof(T).Name;
+            int slash = path.LastIndexOf('/');
+            GameObject go = new GameObject(path.Substring(slash + 1));
+            if (slash > 0)
+            {
+                go.transform.SetParent(FindOrCreateRoot(path.Substring(0, slash)).transform);
+            }
             DontDestroyOnLoad(go.transform.root.gameObject);
             return go.AddComponent<T>();
         }
 
-        private static GameObject CreatePath(string path)
+        private static GameObject FindOrCreateRoot(string name)
         {
-            string[] names = path.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-            GameObject root = null;
             foreach (GameObject go in SceneManager.GetActiveScene().GetRootGameObjects())
             {
-                if (go && go.name == names[0])
+                if (go && go.name == name)
                 {
-                    root = go;
-                    break;
+                    return go;
                 }
             }
-            if (root == null)
-            {
-                root = new GameObject(names[0]);
-            }
-
-            Transform parent = root.transform;
-            for (int i = 1; i < names.Length; ++i)
-            {
-                Transform child = parent.Find(names[i]);
-                if (child == null)
-                {
-                    child = new GameObject(names[i]).transform;
-                    child.SetParent(parent);
-                }
-                parent = child;
-            }
-            return parent.gameObject;
+            return new GameObject(name);
         }
     }
 }

@@ -6,8 +6,6 @@ namespace Ixberex
 {
     public class SocialMgr : TSingleton<SocialMgr>
     {
-        private const string RATE_PANEL_COUNT_KEY = "social_rate_panel_open_count";
-
         public void Init()
         {
             Log.i("SocialMgr: stand-in, sharing is printed only.");
@@ -46,14 +44,9 @@ namespace Ixberex
             Application.OpenURL(GetMarketDetailPageURL());
         }
 
-        /// <summary>
-        /// Counts the times the rate panel was opened (kept in PlayerPrefs).
-        /// </summary>
         public void RecordOpenRatePanel()
         {
-            int count = PlayerPrefs.GetInt(RATE_PANEL_COUNT_KEY, 0) + 1;
-            PlayerPrefs.SetInt(RATE_PANEL_COUNT_KEY, count);
-            Log.i("SocialMgr: rate panel opened {0} time(s).", count);
+            Log.i("SocialMgr: rate panel opened.");
         }
     }
 }

@@ -32,8 +32,6 @@ namespace Ixberex
         private Action m_OnFinish;
         private bool m_IsRunning;
 
-        public bool isFinish { get; private set; }
-
         protected virtual void InitExechuteContainer()
         {
         }
@@ -45,12 +43,8 @@ namespace Ixberex
 
         public void Start(Action onFinish)
         {
-            m_Nodes.Clear();
             InitExechuteContainer();
-            m_NextIndex = 0;
-            m_Current = null;
             m_OnFinish = onFinish;
-            isFinish = false;
             m_IsRunning = true;
         }
 
@@ -64,7 +58,6 @@ namespace Ixberex
             if (m_Current == null && m_NextIndex < m_Nodes.Count)
             {
                 m_Current = m_Nodes[m_NextIndex++];
-                m_Current.isFinish = false;
                 m_Current.OnBegin();
             }
 
@@ -84,12 +77,8 @@ namespace Ixberex
             if (m_NextIndex >= m_Nodes.Count)
             {
                 m_IsRunning = false;
-                isFinish = true;
                 Log.i("StartProcess finished: {0}", GetType().Name);
-                if (m_OnFinish != null)
-                {
-                    m_OnFinish();
-                }
+                m_OnFinish();
             }
         }
     }

@@ -10,28 +10,20 @@ namespace Ixberex
     /// </summary>
     public class TDTableMetaData
     {
-        private Action<byte[]> m_OnParse;
-        private string m_TableName;
-
         public TDTableMetaData(Action<byte[]> onParse, string tableName)
         {
-            m_OnParse = onParse;
-            m_TableName = tableName;
+            this.onParse = onParse;
+            this.tableName = tableName;
         }
 
-        public string tableName
-        {
-            get { return m_TableName; }
-        }
+        internal Action<byte[]> onParse { get; private set; }
 
-        public void Parse(byte[] data)
-        {
-            m_OnParse(data);
-        }
+        internal string tableName { get; private set; }
     }
 
     /// <summary>
-    /// Loads every table of the game's preload list when it starts, then reports isTableLoadFinish.
+    /// Parses every table of the game's preload list (Resources/Table/&lt;name&gt;) when it starts,
+    /// then reports isTableLoadFinish; a missing file is an error.
     /// </summary>
     public class TableModule : AbstractModule
     {
@@ -39,76 +31,42 @@ namespace Ixberex
 
         public override void OnComStart()
         {
-            TDTableMetaData[] tables = SydaTia.Game.TDTableConfig.preLoadTableArray;
-            for (int i = 0; i < tables.Length; ++i)
+            foreach (TDTableMetaData table in SydaTia.Game.TDTableConfig.preLoadTableArray)
             {
-                LoadTable(tables[i], true);
-            }
-            isTableLoadFinish = true;
-        }
-
-        /// <summary>
-        /// Parses Resources/Table/&lt;name&gt;; false when the file is absent (an error when required).
-        /// </summary>
-        internal static bool LoadTable(TDTableMetaData table, bool required)
-        {
-            TextAsset asset = Resources.Load<TextAsset>("Table/" + table.tableName);
-            if (asset == null)
-            {
-                if (required)
+                TextAsset asset = Resources.Load<TextAsset>("Table/" + table.tableName);
+                if (asset == null)
                 {
                     Log.e("TableModule: missing table file Table/" + table.tableName);
+                    continue;
                 }
-                return false;
+                table.onParse(asset.bytes);
             }
-            table.Parse(asset.bytes);
-            return true;
+            isTableLoadFinish = true;
         }
     }
 
     /// <summary>
-    /// Texts by key from the "language" table (columns Id, Value).
+    /// Texts by key from the "language" table (columns Id, Value: rows as TDAppConfig reads them).
     /// </summary>
     public static class TDLanguageTable
     {
-        private static TDTableMetaData m_MetaData = new TDTableMetaData(Parse, "language");
         private static Dictionary<string, string> m_Texts = new Dictionary<string, string>();
 
-        public static TDTableMetaData metaData
-        {
-            get { return m_MetaData; }
-        }
+        public static TDTableMetaData metaData { get; } = new TDTableMetaData(Parse, "language");
 
-        public static void Parse(byte[] data)
+        private static void Parse(byte[] data)
         {
             m_Texts.Clear();
-            Dictionary<string, int> heads = new Dictionary<string, int>();
-            heads.Add("Id", 0);
-            heads.Add("Value", 1);
-
             DataStreamReader reader = new DataStreamReader(data);
             int rowCount = reader.GetRowCount();
-            int[] fieldIndex = reader.GetFieldIndex(heads);
+            int[] fieldIndex = reader.GetFieldIndex(TDAppConfig.GetFieldHeadIndex());
             for (int i = 0; i < rowCount; ++i)
             {
-                string id = null;
-                string value = string.Empty;
-                int column;
-                while ((column = reader.MoreFieldOnRow()) != -1)
+                TDAppConfig row = new TDAppConfig();
+                row.ReadRow(reader, fieldIndex);
+                if (!string.IsNullOrEmpty(row.id))
                 {
-                    switch (fieldIndex[column])
-                    {
-                        case 0:
-                            id = reader.ReadString();
-                            break;
-                        case 1:
-                            value = reader.ReadString();
-                            break;
-                    }
-                }
-                if (!string.IsNullOrEmpty(id))
-                {
-                    m_Texts[id] = value;
+                    m_Texts[row.id] = row.value ?? string.Empty;
                 }
             }
             Log.i("Parse Success TDLanguage");

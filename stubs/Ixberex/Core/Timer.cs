@@ -31,9 +31,9 @@ namespace Ixberex
             return Post(callback, seconds, repeat, false);
         }
 
-        public int Post2Scale(Action<int> callback, float seconds, int repeat = 1)
+        public int Post2Scale(Action<int> callback, float seconds)
         {
-            return Post(callback, seconds, repeat, true);
+            return Post(callback, seconds, 1, true);
         }
 
         public void Cancel(int id)
@@ -51,7 +51,7 @@ namespace Ixberex
 
         private int Post(Action<int> callback, float seconds, int repeat, bool scaled)
         {
-            if (callback == null || repeat == 0)
+            if (repeat == 0)
             {
                 return -1;
             }

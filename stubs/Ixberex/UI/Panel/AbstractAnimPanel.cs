@@ -4,21 +4,18 @@ using System.Collections;
 namespace Ixberex
 {
     /// <summary>
-    /// HideSelfWithAnim starts the hide; OnPanelHideComplete follows on the next frame (nothing
-    /// is drawn here, so the hide itself takes one frame). A second call while hiding is ignored.
+    /// HideSelfWithAnim starts the hide; OnPanelHideComplete follows on the next frame if the panel
+    /// is still open (nothing is drawn here, so the hide itself takes one frame). Each override
+    /// closes the panel, so a second call while hiding ends in nothing.
     /// </summary>
     public class AbstractAnimPanel : AbstractPanel
     {
-        private bool m_IsHiding;
-
         protected void HideSelfWithAnim()
         {
-            if (m_IsHiding || !isOpen)
+            if (isOpen)
             {
-                return;
+                StartCoroutine(HideRoutine());
             }
-            m_IsHiding = true;
-            StartCoroutine(HideRoutine());
         }
 
         protected virtual void OnPanelHideComplete()
@@ -32,7 +29,6 @@ namespace Ixberex
             {
                 OnPanelHideComplete();
             }
-            m_IsHiding = false;
         }
     }
 }

@@ -35,18 +35,11 @@ namespace Ixberex
         }
 
         /// <summary>
-        /// Registers on the global EventSystem; the same key and handler twice count once.
+        /// Registers on the global EventSystem, where the same key and handler twice count once.
         /// </summary>
         protected void RegisterEvent<T>(T key, OnEvent fun)
         {
             int id = Convert.ToInt32(key);
-            for (int i = 0; i < m_EventList.Count; ++i)
-            {
-                if (m_EventList[i].Key == id && m_EventList[i].Value == fun)
-                {
-                    return;
-                }
-            }
             m_EventList.Add(new KeyValuePair<int, OnEvent>(id, fun));
             TSingleton<EventSystem>.S.Register(id, fun);
         }

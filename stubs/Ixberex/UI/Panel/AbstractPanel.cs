@@ -1,7 +1,6 @@
 // Working replacement of the Ixberex framework's UI panel base, written from its callers.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Ixberex
 {
@@ -11,36 +10,18 @@ namespace Ixberex
     /// </summary>
     public class AbstractPanel : AbstractPage
     {
-        private int m_UIID;
-        private int m_Layer;
-        private bool m_IsOpen;
-        private AbstractPage[] m_ChildPages = new AbstractPage[0];
-        private List<int> m_DependPanelList = new List<int>();
+        private AbstractPage[] m_ChildPages;
 
-        internal int uiID
-        {
-            get { return m_UIID; }
-            set { m_UIID = value; }
-        }
+        internal int uiID { get; set; }
 
-        internal int layer
-        {
-            get { return m_Layer; }
-            set { m_Layer = value; }
-        }
+        internal int layer { get; set; }
 
-        internal bool isOpen
-        {
-            get { return m_IsOpen; }
-        }
+        internal bool isOpen { get; private set; }
 
         /// <summary>
         /// Panels opened with OpenDependPanel; they close when no open panel depends on them.
         /// </summary>
-        internal List<int> dependPanelList
-        {
-            get { return m_DependPanelList; }
-        }
+        internal List<int> dependPanelList { get; } = new List<int>();
 
         protected virtual void OnPanelOpen(params object[] args)
         {
@@ -66,25 +47,16 @@ namespace Ixberex
         protected void OpenDependPanel<T>(T uiID)
         {
             int id = Convert.ToInt32(uiID);
-            if (!m_DependPanelList.Contains(id))
+            if (!dependPanelList.Contains(id))
             {
-                m_DependPanelList.Add(id);
+                dependPanelList.Add(id);
             }
             TMonoSingleton<UIMgr>.S.OpenDependPanel(id, this);
         }
 
         internal void InitPanel()
         {
-            List<AbstractPage> pages = new List<AbstractPage>();
-            foreach (AbstractPage page in GetComponentsInChildren<AbstractPage>(true))
-            {
-                if (!(page is AbstractPanel))
-                {
-                    pages.Add(page);
-                }
-            }
-            m_ChildPages = pages.ToArray();
-
+            m_ChildPages = Array.FindAll(GetComponentsInChildren<AbstractPage>(true), page => !(page is AbstractPanel));
             InitPage();
             for (int i = 0; i < m_ChildPages.Length; ++i)
             {
@@ -98,33 +70,27 @@ namespace Ixberex
         /// </summary>
         internal void OpenPanel(object[] args)
         {
-            m_IsOpen = true;
+            isOpen = true;
             OnPanelOpen(args != null && args.Length > 0 ? args : null);
-            if (!m_IsOpen)
+            if (!isOpen)
             {
                 return;
             }
 
             OpenPage();
-            for (int i = 0; i < m_ChildPages.Length && m_IsOpen; ++i)
+            for (int i = 0; i < m_ChildPages.Length && isOpen; ++i)
             {
-                if (m_ChildPages[i])
-                {
-                    m_ChildPages[i].OpenPage();
-                }
+                m_ChildPages[i].OpenPage();
             }
         }
 
         internal void ClosePanel()
         {
-            m_IsOpen = false;
+            isOpen = false;
             UnRegisterAllEvent();
             for (int i = 0; i < m_ChildPages.Length; ++i)
             {
-                if (m_ChildPages[i])
-                {
-                    m_ChildPages[i].UnRegisterAllEvent();
-                }
+                m_ChildPages[i].UnRegisterAllEvent();
             }
             OnClose();
         }

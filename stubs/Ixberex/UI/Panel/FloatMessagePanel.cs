@@ -5,7 +5,8 @@ using UnityEngine.UI;
 namespace Ixberex
 {
     /// <summary>
-    /// Stays open; each message given to it is shown for two seconds (real time).
+    /// Stays open; each message given to it is shown for two seconds (real time). An open without
+    /// a message leaves the text as it is (hidden in the prefab).
     /// </summary>
     public class FloatMessagePanel : AbstractPanel
     {
@@ -19,7 +20,6 @@ namespace Ixberex
         {
             if (args == null)
             {
-                m_MessageText.gameObject.SetActive(m_LeftTime > 0);
                 return;
             }
 

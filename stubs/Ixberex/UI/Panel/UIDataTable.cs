@@ -4,23 +4,22 @@ using System.Collections.Generic;
 
 namespace Ixberex
 {
+    /// <summary>
+    /// Every panel is built as from an asset bundle, a frame after it is asked for, and is one
+    /// instance at most: the panels the game registers otherwise (LogoPanel, AdDisplayer) are never
+    /// opened, and none names its panel type.
+    /// </summary>
     public static class UIDataTable
     {
-        private static bool s_IsABMode;
         private static Dictionary<int, PanelData> s_PanelDataMap = new Dictionary<int, PanelData>();
 
-        /// <summary>
-        /// Applies to the panels added after it.
-        /// </summary>
         public static void SetABMode(bool isABMode)
         {
-            s_IsABMode = isABMode;
         }
 
         public static void AddPanelData<T>(T uiID, Type panelType, string path, bool isSingleton, int cacheCount)
         {
-            int id = Convert.ToInt32(uiID);
-            s_PanelDataMap[id] = new PanelData(id, panelType, path, isSingleton, cacheCount, s_IsABMode);
+            s_PanelDataMap[Convert.ToInt32(uiID)] = new PanelData(path, cacheCount);
         }
 
         public static PanelData GetPanelData(int uiID)

@@ -8,8 +8,8 @@ namespace Ixberex
     /// <summary>
     /// Opens panels from their registered prefabs under the "UIRoot" object and keeps the open
     /// ones in order, bottom first, top last: bottom panels, then normal ones, then top ones.
-    /// A panel registered in asset-bundle mode is built the frame after it is asked for; opening
-    /// a panel that is open sends it OnPanelOpen/OnOpen again and moves it up.
+    /// A panel is built the frame after it is asked for; opening a panel that is open sends it
+    /// OnPanelOpen/OnOpen again and moves it up.
     /// </summary>
     public class UIMgr : TMonoSingleton<UIMgr>
     {
@@ -29,14 +29,14 @@ namespace Ixberex
         private Transform m_UIRoot;
         private List<AbstractPanel> m_OpenPanels = new List<AbstractPanel>();
         private List<OpenRequest> m_Requests = new List<OpenRequest>();
-        private Dictionary<int, List<AbstractPanel>> m_CachedPanels = new Dictionary<int, List<AbstractPanel>>();
+        private Dictionary<int, AbstractPanel> m_CachedPanels = new Dictionary<int, AbstractPanel>();
 
         /// <summary>
         /// The open panels, bottom first; the last is the top one.
         /// </summary>
         public IList<AbstractPanel> openPanels
         {
-            get { return m_OpenPanels.AsReadOnly(); }
+            get { return m_OpenPanels; }
         }
 
         public Transform uiRoot
@@ -75,11 +75,11 @@ namespace Ixberex
 
         /// <summary>
         /// OnClose, then the panels it alone depended on close too; the panel is kept inactive
-        /// for reuse if its cache has room, else destroyed.
+        /// for the next open if its registration caches it, else destroyed.
         /// </summary>
-        public void ClosePanel(AbstractPanel panel)
+        internal void ClosePanel(AbstractPanel panel)
         {
-            if (panel == null || !m_OpenPanels.Remove(panel))
+            if (!m_OpenPanels.Remove(panel))
             {
                 return;
             }
@@ -87,12 +87,10 @@ namespace Ixberex
             panel.ClosePanel();
             CloseDependPanels(panel);
 
-            PanelData data = UIDataTable.GetPanelData(panel.uiID);
-            List<AbstractPanel> cache = GetCache(panel.uiID);
-            if (data != null && cache.Count < data.cacheCount)
+            if (UIDataTable.GetPanelData(panel.uiID).cacheCount > 0)
             {
                 panel.gameObject.SetActive(false);
-                cache.Add(panel);
+                m_CachedPanels[panel.uiID] = panel;
             }
             else
             {
@@ -100,15 +98,22 @@ namespace Ixberex
             }
         }
 
+        /// <summary>
+        /// Handles, in order, the requests made before this frame; ones made meanwhile wait.
+        /// </summary>
         private void Update()
         {
-            ProcessRequests();
+            OpenRequest request;
+            while ((request = m_Requests.Find(r => r.frame < Time.frameCount)) != null)
+            {
+                m_Requests.Remove(request);
+                Process(request);
+            }
         }
 
         private void Request(int uiID, object[] args, int layer, AbstractPanel owner)
         {
-            PanelData data = UIDataTable.GetPanelData(uiID);
-            if (data == null)
+            if (UIDataTable.GetPanelData(uiID) == null)
             {
                 Log.e("UIMgr: panel not registered: " + uiID);
                 return;
@@ -120,35 +125,7 @@ namespace Ixberex
             request.layer = layer;
             request.owner = owner;
             request.frame = Time.frameCount;
-
-            if (data.isABMode)
-            {
-                m_Requests.Add(request);
-            }
-            else
-            {
-                Process(request);
-            }
-        }
-
-        /// <summary>
-        /// Handles, in order, the requests made before this frame; ones made meanwhile wait.
-        /// </summary>
-        private void ProcessRequests()
-        {
-            int i = 0;
-            while (i < m_Requests.Count)
-            {
-                OpenRequest request = m_Requests[i];
-                if (request.frame >= Time.frameCount)
-                {
-                    ++i;
-                    continue;
-                }
-                m_Requests.RemoveAt(i);
-                Process(request);
-                i = 0;
-            }
+            m_Requests.Add(request);
         }
 
         private void Process(OpenRequest request)
@@ -159,29 +136,28 @@ namespace Ixberex
                 return;
             }
 
-            PanelData data = UIDataTable.GetPanelData(request.uiID);
-            AbstractPanel panel = data.isSingleton ? FindOpenPanel(request.uiID) : null;
-            if (panel != null)
-            {
-                Place(panel, request.owner);
-                panel.OpenPanel(request.args);
-                return;
-            }
-
+            AbstractPanel panel = FindOpenPanel(request.uiID);
             bool isNew = false;
-            panel = TakeCachedPanel(request.uiID);
             if (panel == null)
             {
-                panel = CreatePanel(data);
-                if (panel == null)
+                if (m_CachedPanels.TryGetValue(request.uiID, out panel))
                 {
-                    return;
+                    m_CachedPanels.Remove(request.uiID);
+                    panel.gameObject.SetActive(true);
                 }
-                isNew = true;
+                else
+                {
+                    panel = CreatePanel(request.uiID);
+                    if (panel == null)
+                    {
+                        return;
+                    }
+                    isNew = true;
+                }
+                panel.uiID = request.uiID;
+                panel.layer = request.layer;
             }
 
-            panel.uiID = request.uiID;
-            panel.layer = request.layer;
             Place(panel, request.owner);
             if (isNew)
             {
@@ -193,64 +169,21 @@ namespace Ixberex
             }
         }
 
-        private AbstractPanel CreatePanel(PanelData data)
+        private AbstractPanel CreatePanel(int uiID)
         {
-            string path = ResMgr.ToAssetPath(data.prefabPath);
-            GameObject prefab = Resources.Load<GameObject>(path);
+            string path = ResMgr.ToAssetPath(UIDataTable.GetPanelData(uiID).prefabPath);
+            AbstractPanel prefab = Resources.Load<AbstractPanel>(path);
             if (prefab == null)
             {
-                Log.e("UIMgr: panel prefab not found: " + path);
+                Log.e("UIMgr: no panel prefab at " + path);
                 return null;
             }
-
-            GameObject go = Instantiate(prefab, uiRoot);
-            go.name = data.path.Substring(data.path.LastIndexOf('/') + 1);
-            AbstractPanel panel = (data.panelType != null ? go.GetComponent(data.panelType) : go.GetComponent<AbstractPanel>()) as AbstractPanel;
-            if (panel == null)
-            {
-                Log.e("UIMgr: no panel component on " + path);
-                Destroy(go);
-            }
-            return panel;
-        }
-
-        private AbstractPanel TakeCachedPanel(int uiID)
-        {
-            List<AbstractPanel> cache = GetCache(uiID);
-            while (cache.Count > 0)
-            {
-                AbstractPanel panel = cache[cache.Count - 1];
-                cache.RemoveAt(cache.Count - 1);
-                if (panel)
-                {
-                    panel.gameObject.SetActive(true);
-                    return panel;
-                }
-            }
-            return null;
-        }
-
-        private List<AbstractPanel> GetCache(int uiID)
-        {
-            List<AbstractPanel> cache;
-            if (!m_CachedPanels.TryGetValue(uiID, out cache))
-            {
-                cache = new List<AbstractPanel>();
-                m_CachedPanels.Add(uiID, cache);
-            }
-            return cache;
+            return Instantiate(prefab, uiRoot);
         }
 
         private AbstractPanel FindOpenPanel(int uiID)
         {
-            for (int i = m_OpenPanels.Count - 1; i >= 0; --i)
-            {
-                if (m_OpenPanels[i].uiID == uiID)
-                {
-                    return m_OpenPanels[i];
-                }
-            }
-            return null;
+            return m_OpenPanels.Find(panel => panel.uiID == uiID);
         }
 
         /// <summary>
@@ -260,15 +193,7 @@ namespace Ixberex
         private void Place(AbstractPanel panel, AbstractPanel owner)
         {
             m_OpenPanels.Remove(panel);
-            int index = owner != null ? m_OpenPanels.IndexOf(owner) : -1;
-            if (index < 0)
-            {
-                index = m_OpenPanels.Count;
-                while (index > 0 && m_OpenPanels[index - 1].layer > panel.layer)
-                {
-                    --index;
-                }
-            }
+            int index = owner != null ? m_OpenPanels.IndexOf(owner) : m_OpenPanels.FindLastIndex(open => open.layer <= panel.layer) + 1;
             m_OpenPanels.Insert(index, panel);
 
             for (int i = 0; i < panel.dependPanelList.Count; ++i)
@@ -280,7 +205,7 @@ namespace Ixberex
 
         private void PutBeneath(AbstractPanel panel, AbstractPanel above)
         {
-            if (panel == null || panel == above)
+            if (panel == null)
             {
                 return;
             }
@@ -301,20 +226,10 @@ namespace Ixberex
         /// </summary>
         private void CloseDependPanels(AbstractPanel panel)
         {
-            List<int> dependList = new List<int>(panel.dependPanelList);
-            panel.dependPanelList.Clear();
-            for (int i = 0; i < dependList.Count; ++i)
+            for (int i = 0; i < panel.dependPanelList.Count; ++i)
             {
-                int uiID = dependList[i];
-                AbstractPanel owner = null;
-                for (int j = m_OpenPanels.Count - 1; j >= 0 && owner == null; --j)
-                {
-                    if (m_OpenPanels[j].dependPanelList.Contains(uiID))
-                    {
-                        owner = m_OpenPanels[j];
-                    }
-                }
-
+                int uiID = panel.dependPanelList[i];
+                AbstractPanel owner = m_OpenPanels.FindLast(open => open.dependPanelList.Contains(uiID));
                 if (owner != null)
                 {
                     PutBeneath(FindOpenPanel(uiID), owner);
@@ -322,12 +237,9 @@ namespace Ixberex
                 }
 
                 m_Requests.RemoveAll(r => r.uiID == uiID);
-                AbstractPanel depend;
-                while ((depend = FindOpenPanel(uiID)) != null)
-                {
-                    ClosePanel(depend);
-                }
+                ClosePanel(FindOpenPanel(uiID));
             }
+            panel.dependPanelList.Clear();
             SortSiblings();
         }
     }

@@ -13,11 +13,11 @@ namespace Ixberex
         private string m_PoolName;
         private GameObject m_Prefab;
         private int m_MaxCount;
-        private IPoolStrategy m_Strategy;
+        private UIPoolStrategy m_Strategy;
         private Transform m_Root;
         private List<GameObject> m_CacheList = new List<GameObject>();
 
-        public GameObjectPool(string poolName, GameObject prefab, int maxCount, int initCount, IPoolStrategy strategy, Transform parent)
+        public GameObjectPool(string poolName, GameObject prefab, int maxCount, int initCount, UIPoolStrategy strategy, Transform parent)
         {
             m_PoolName = poolName;
             m_Prefab = prefab;
@@ -26,7 +26,7 @@ namespace Ixberex
             m_Root = new GameObject("Pool_" + poolName).transform;
             m_Root.SetParent(parent, false);
 
-            for (int i = 0; i < initCount && i < maxCount; ++i)
+            for (int i = 0; i < initCount; ++i)
             {
                 GameObject obj = CreateObject();
                 obj.SetActive(false);
@@ -41,18 +41,13 @@ namespace Ixberex
 
         public GameObject Allocate()
         {
-            GameObject obj = null;
-            while (obj == null && m_CacheList.Count > 0)
+            GameObject obj;
+            if (m_CacheList.Count > 0)
             {
                 obj = m_CacheList[m_CacheList.Count - 1];
                 m_CacheList.RemoveAt(m_CacheList.Count - 1);
-                if (!obj)
-                {
-                    obj = null;
-                }
             }
-
-            if (obj == null)
+            else
             {
                 obj = CreateObject();
             }
@@ -100,10 +95,7 @@ namespace Ixberex
         {
             for (int i = 0; i < m_CacheList.Count; ++i)
             {
-                if (m_CacheList[i])
-                {
-                    Object.Destroy(m_CacheList[i]);
-                }
+                Object.Destroy(m_CacheList[i]);
             }
             m_CacheList.Clear();
         }
@@ -111,12 +103,7 @@ namespace Ixberex
         private GameObject CreateObject()
         {
             GameObject obj = Object.Instantiate(m_Prefab, m_Root);
-            PoolMarker marker = obj.GetComponent<PoolMarker>();
-            if (marker == null)
-            {
-                marker = obj.AddComponent<PoolMarker>();
-            }
-            marker.poolName = m_PoolName;
+            obj.AddComponent<PoolMarker>().poolName = m_PoolName;
             return obj;
         }
     }

@@ -14,7 +14,7 @@ namespace Ixberex
         /// <summary>
         /// A pool of that name already made is returned as it is.
         /// </summary>
-        public GameObjectPool CreatePool(string poolName, GameObject prefab, int maxCount, int initCount, IPoolStrategy strategy = null)
+        public GameObjectPool CreatePool(string poolName, GameObject prefab, int maxCount, int initCount, UIPoolStrategy strategy = null)
         {
             GameObjectPool pool;
             if (m_PoolMap.TryGetValue(poolName, out pool))

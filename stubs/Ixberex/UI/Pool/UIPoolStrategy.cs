@@ -4,9 +4,10 @@ using UnityEngine;
 namespace Ixberex
 {
     /// <summary>
-    /// UI objects are handed out under the UI root, where positions are screen pixels.
+    /// Given to a pool of UI objects: it hands them out under the UI root, where positions are
+    /// screen pixels.
     /// </summary>
-    public class UIPoolStrategy : TSingleton<UIPoolStrategy>, IPoolStrategy
+    public class UIPoolStrategy : TSingleton<UIPoolStrategy>
     {
         public void OnAllocate(GameObject obj)
         {

@@ -6,19 +6,7 @@ namespace Ixberex
     /// </summary>
     public class ResHolder : TSingleton<ResHolder>
     {
-        private ResLoader m_Loader;
-
-        public ResLoader loader
-        {
-            get
-            {
-                if (m_Loader == null)
-                {
-                    m_Loader = ResLoader.Allocate("ResHolder");
-                }
-                return m_Loader;
-            }
-        }
+        public ResLoader loader { get; } = ResLoader.Allocate("ResHolder");
 
         public void AddRes(string name)
         {

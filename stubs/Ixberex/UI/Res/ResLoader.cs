@@ -1,23 +1,21 @@
 // Working replacement of the Ixberex framework's resource loader, written from its callers.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Ixberex
 {
     /// <summary>
-    /// Queues resource names, loads them through ResMgr and holds them until released.
-    /// Recycled loaders are kept for the next Allocate.
+    /// Queues resource names and loads them with Resources.Load. Nothing is held here, as
+    /// Resources keeps what it loaded: releasing and recycling only drop the queue.
     /// </summary>
     public class ResLoader
     {
-        private static Stack<ResLoader> s_Cache = new Stack<ResLoader>();
-
         private string m_Name;
         private List<string> m_WaitList = new List<string>();
-        private List<string> m_LoadedList = new List<string>();
 
         public static ResLoader Allocate(string name)
         {
-            ResLoader loader = s_Cache.Count > 0 ? s_Cache.Pop() : new ResLoader();
+            ResLoader loader = new ResLoader();
             loader.m_Name = name;
             return loader;
         }
@@ -25,11 +23,10 @@ namespace Ixberex
         public void Add2Load(string name)
         {
             string path = ResMgr.ToAssetPath(name);
-            if (string.IsNullOrEmpty(path) || m_WaitList.Contains(path) || m_LoadedList.Contains(path))
+            if (!string.IsNullOrEmpty(path))
             {
-                return;
+                m_WaitList.Add(path);
             }
-            m_WaitList.Add(path);
         }
 
         /// <summary>
@@ -39,11 +36,7 @@ namespace Ixberex
         {
             for (int i = 0; i < m_WaitList.Count; ++i)
             {
-                if (TMonoSingleton<ResMgr>.S.LoadRes(m_WaitList[i]) != null)
-                {
-                    m_LoadedList.Add(m_WaitList[i]);
-                }
-                else
+                if (Resources.Load(m_WaitList[i]) == null)
                 {
                     Log.e(string.Format("ResLoader[{0}]: asset not found: {1}", m_Name, m_WaitList[i]));
                 }
@@ -58,28 +51,17 @@ namespace Ixberex
         {
             Add2Load(name);
             LoadSync();
-            IRes res = TMonoSingleton<ResMgr>.S.GetRes(name);
-            return res != null ? res.asset : null;
+            return Resources.Load(ResMgr.ToAssetPath(name));
         }
 
         public void ReleaseAllRes()
         {
-            for (int i = 0; i < m_LoadedList.Count; ++i)
-            {
-                TMonoSingleton<ResMgr>.S.ReleaseRes(m_LoadedList[i]);
-            }
-            m_LoadedList.Clear();
             m_WaitList.Clear();
         }
 
         public void Recycle2Cache()
         {
             ReleaseAllRes();
-            m_Name = null;
-            if (!s_Cache.Contains(this))
-            {
-                s_Cache.Push(this);
-            }
         }
     }
 }

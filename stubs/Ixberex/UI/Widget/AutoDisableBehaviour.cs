@@ -4,29 +4,19 @@ using UnityEngine;
 namespace Ixberex
 {
     /// <summary>
-    /// Deactivates its object delayTime seconds (real time) after it is enabled. Setting
-    /// delayTime shows the object and starts the count again.
+    /// Setting delayTime shows the object and deactivates it that many seconds (real time) later.
     /// </summary>
     public class AutoDisableBehaviour : MonoBehaviour
     {
-        [SerializeField] private float m_DelayTime = 1f;
-
         private float m_LeftTime;
 
         public float delayTime
         {
-            get { return m_DelayTime; }
             set
             {
-                m_DelayTime = value;
                 m_LeftTime = value;
                 gameObject.SetActive(true);
             }
-        }
-
-        private void OnEnable()
-        {
-            m_LeftTime = m_DelayTime;
         }
 
         private void Update()

@@ -14,7 +14,7 @@ namespace Ixberex
     {
         [SerializeField] private GameObject m_CellTemplate;
         [SerializeField] private Transform m_Content;
-        [SerializeField] private int m_ColumnCount = 1;
+        [SerializeField] private int m_ColumnCount;
         [SerializeField] private Vector2 m_CellSize;
 
         private Action<Transform, int> m_CellRenderer;
@@ -27,26 +27,18 @@ namespace Ixberex
 
         public override void SetDataCount(int count)
         {
-            Transform content = m_Content != null ? m_Content : transform;
-            int columnCount = Mathf.Max(1, m_ColumnCount);
             Vector3 origin = m_CellTemplate.transform.localPosition;
             while (m_Cells.Count < count)
             {
                 int index = m_Cells.Count;
-                Transform cell = Instantiate(m_CellTemplate, content).transform;
-                cell.name = m_CellTemplate.name;
-                cell.localPosition = origin + new Vector3(index % columnCount * m_CellSize.x, -(index / columnCount) * m_CellSize.y, 0);
+                Transform cell = Instantiate(m_CellTemplate, m_Content).transform;
+                cell.localPosition = origin + new Vector3(index % m_ColumnCount * m_CellSize.x, -(index / m_ColumnCount) * m_CellSize.y, 0);
                 m_Cells.Add(cell);
             }
 
             for (int i = 0; i < m_Cells.Count; ++i)
             {
                 m_Cells[i].gameObject.SetActive(i < count);
-            }
-
-            if (m_CellRenderer == null)
-            {
-                return;
             }
             for (int i = 0; i < count; ++i)
             {

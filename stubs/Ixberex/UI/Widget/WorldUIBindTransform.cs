@@ -14,30 +14,23 @@ namespace Ixberex
 
         public Transform followTransform
         {
-            get { return m_FollowTransform; }
             set
             {
                 m_FollowTransform = value;
-                Follow();
+                LateUpdate();
             }
         }
 
         public Vector3 worldOffset
         {
-            get { return m_WorldOffset; }
             set
             {
                 m_WorldOffset = value;
-                Follow();
+                LateUpdate();
             }
         }
 
         protected void LateUpdate()
-        {
-            Follow();
-        }
-
-        private void Follow()
         {
             Camera camera = Camera.main;
             if (!m_FollowTransform || camera == null)
