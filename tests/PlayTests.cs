@@ -126,6 +126,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ReflectBlockTurnsBallsAsideAndTakesNoDamage()
+        {
+            StartOnEmptyBoard();
+            ReflectBlock reflect = (ReflectBlock)Place(7, 3, 3, 1);
+            reflect.SetRotateSpeed(0);
+            reflect.transform.position = new Vector3(0.3f, reflect.transform.position.y, 0);
+            reflect.transform.eulerAngles = new Vector3(0, 0, 45);
+
+            TestGame.Run("touch 360 1000", "wait 0.05", "release", "wait 0.5");
+            Vector2 velocity = Object.FindObjectOfType<Ball>().GetComponent<Rigidbody2D>().velocity;
+            Assert.True(Mathf.Abs(velocity.x) > Mathf.Abs(velocity.y));
+            Assert.Equal(1, reflect.GetBlockInfo().b);
+        }
+
+        [Fact]
         public void BallsComeBackAndFinishCallsThemBack()
         {
             TestGame.Boot();
@@ -192,7 +207,7 @@ namespace Game.Tests
             return info.GetBindBlock();
         }
 
-        public static void ShootAt(Block block)
+        private static void ShootAt(Block block)
         {
             Vector3 screen = GameplayMgr.S.gameplayRoot.gameplayCamera.WorldToScreenPoint(block.transform.position);
             TestGame.Run(string.Format("touch {0:0} {1:0}", screen.x, screen.y), "wait 0.05", "release", "wait 2");

@@ -17,17 +17,17 @@ namespace Game.Tests
         {
             typeof(LevelInfoHelper).GetField("m_PersistentDataPath4Recorder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             TestGame.Boot();
-            TestGame.Run("click StartButton", "wait 1", "key F1", "wait 1");
+            TestGame.Run("click StartButton", "wait 1", "key F1", "wait 1", "key F1", "wait 1");
             Assert.Contains("EditorPanel", TestGame.Screen());
             Assert.Equal(0, Time.timeScale);
 
-            TestGame.Run("type HeightInput 3", "toggle BlockToggle0 on", "click CellButton#1", "click CellButton#5",
+            TestGame.Run("type HeightInput 3", "toggle BlockToggle0 on", "toggle BlockToggle1 on", "toggle BlockToggle0 on", "click CellButton#1", "click CellButton#5",
                 "type CountInput#1 7", "type BallCountInput 4", "type LevelIDInput 42", "click SaveButton");
             string saved = File.ReadAllText(Path.Combine(TestGame.dataDir, "level", "level_42.bin"));
             LevelInfo level = Newtonsoft.Json.JsonConvert.DeserializeObject<LevelInfo>(saved);
             Assert.Equal(4, level.ballInfo.ballCount);
             Assert.Equal(2, level.blocksInfo.blockInfoList.Count);
-            Assert.Contains(level.blocksInfo.blockInfoList, b => b.b == 7 && b.c == 0 && b.d == 2);
+            Assert.Contains(level.blocksInfo.blockInfoList, b => b.a == 1 && b.b == 7 && b.c == 0 && b.d == 2);
 
             TestGame.Run("click ResetButton", "wait 0.1");
             Assert.DoesNotContain("CountInput", TestGame.Screen());
@@ -64,7 +64,7 @@ namespace Game.Tests
             dataPath.SetValue(null, Path.Combine(root, "src"));
             try
             {
-                LevelInfoHelper.ExportLevels();
+                TestGame.Run("export");
             }
             finally
             {

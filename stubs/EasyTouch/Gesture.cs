@@ -8,7 +8,7 @@ namespace HedgehogTeam.EasyTouch
         // Screen pixels, origin bottom-left.
         public Vector2 position;
 
-        // No UI raycasting is done here: a touch is never reported as over a UI element.
+        // Host touches are board touches; UI is pressed with the host's click command, so no touch is over UI.
         public bool IsOverUIElement()
         {
             return false;

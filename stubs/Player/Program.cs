@@ -112,6 +112,9 @@ namespace Player
                 case "screen":
                     PrintScreen();
                     break;
+                case "export":
+                    LevelInfoHelper.ExportLevels();
+                    break;
                 default:
                     Console.WriteLine("unknown command: " + line);
                     break;

@@ -67,11 +67,6 @@ namespace UnityEngine
         {
             Console.WriteLine("OpenURL: " + url);
         }
-
-        public static void Quit()
-        {
-            Console.WriteLine("Application.Quit");
-        }
     }
 
     public static class Screen

@@ -70,11 +70,6 @@ namespace UnityEngine
             Broadcast("OnApplicationFocus", hasFocus);
         }
 
-        public static void SendPause(bool paused)
-        {
-            Broadcast("OnApplicationPause", paused);
-        }
-
         public static void SendQuit()
         {
             Broadcast("OnApplicationQuit", null);

@@ -19,6 +19,8 @@ namespace UnityEngine
             public Rigidbody2D body;
             public Vector2 center;
             public Vector2 half;
+            // The box's x axis in the world: (cos, sin) of its object's z rotation.
+            public Vector2 axis;
         }
 
         private static readonly List<Rigidbody2D> s_Bodies = new List<Rigidbody2D>();
@@ -143,9 +145,11 @@ namespace UnityEngine
                 BoxCollider2D box = liveBoxes[i];
                 if (Component.IsLiveAndActive(box))
                 {
+                    float angle = box.transform.eulerAngles.z * Mathf.Deg2Rad;
                     s_Boxes.Add(new BoxShape
                     {
-                        box = box, body = box.attachedRigidbody, center = box.worldCenter, half = box.worldSize * 0.5f
+                        box = box, body = box.attachedRigidbody, center = box.worldCenter, half = box.worldSize * 0.5f,
+                        axis = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle))
                     });
                 }
             }
@@ -335,12 +339,20 @@ namespace UnityEngine
             }
         }
 
-        // Circle (centre c, radius r) against an axis-aligned box: the normal points from the box to the centre.
+        // Circle (centre c, radius r) against a box turned about its centre: the normal points from the box to the centre.
         private static bool Overlap(Vector2 c, float r, BoxShape shape, out Vector2 normal, out float depth)
         {
+            bool overlaps = OverlapInBox(c - shape.center, r, shape, out normal, out depth);
+            normal = new Vector2(normal.x * shape.axis.x - normal.y * shape.axis.y, normal.x * shape.axis.y + normal.y * shape.axis.x);
+            return overlaps;
+        }
+
+        // The same in the box's own axes, with the centre given from the box's centre.
+        private static bool OverlapInBox(Vector2 offset, float r, BoxShape shape, out Vector2 normal, out float depth)
+        {
             Vector2 h = shape.half;
-            float dx = c.x - shape.center.x;
-            float dy = c.y - shape.center.y;
+            float dx = offset.x * shape.axis.x + offset.y * shape.axis.y;
+            float dy = offset.y * shape.axis.x - offset.x * shape.axis.y;
             normal = Vector2.zero;
             depth = 0f;
             if (Mathf.Abs(dx) <= h.x && Mathf.Abs(dy) <= h.y)

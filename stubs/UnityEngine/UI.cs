@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's UI widgets (UnityEngine.UI): their data and events, nothing drawn.
 using System;
+using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -111,9 +112,10 @@ namespace UnityEngine.UI
         }
 
         [SerializeField] private bool m_IsOn;
+        [SerializeField] private ToggleGroup m_Group = null;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
-        // Fires onValueChanged only when the value changes.
+        // Fires onValueChanged only when the value changes; turned on, it turns its group's others off.
         public bool isOn
         {
             get { return m_IsOn; }
@@ -124,9 +126,33 @@ namespace UnityEngine.UI
                     return;
                 }
                 m_IsOn = value;
+                if (value && m_Group != null)
+                {
+                    foreach (Toggle other in m_Group.m_Toggles)
+                    {
+                        if (other != this)
+                        {
+                            other.isOn = false;
+                        }
+                    }
+                }
                 onValueChanged.Invoke(value);
             }
         }
+
+        private void Awake()
+        {
+            if (m_Group != null)
+            {
+                m_Group.m_Toggles.Add(this);
+            }
+        }
+    }
+
+    // Toggles that name it as their group: at most one of them is on.
+    public class ToggleGroup : MonoBehaviour
+    {
+        internal readonly List<Toggle> m_Toggles = new List<Toggle>();
     }
 
     // A value from 0 to 1.

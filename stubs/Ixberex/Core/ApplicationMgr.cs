@@ -37,11 +37,6 @@ namespace Ixberex
             TSingleton<EventSystem>.S.Send(EngineEventID.OnApplicationFocusChange, hasFocus);
         }
 
-        private void OnApplicationPause(bool paused)
-        {
-            TSingleton<EventSystem>.S.Send(EngineEventID.OnApplicationPauseChange, paused);
-        }
-
         private void OnApplicationQuit()
         {
             MonoSingleton.isApplicationQuit = true;

@@ -109,14 +109,13 @@ namespace Ixberex
         }
 
         /// <summary>
-        /// Saves every real-time second when the data changed, and always when the app loses focus,
-        /// pauses or quits.
+        /// Saves every real-time second when the data changed, and always when the app loses focus
+        /// or quits.
         /// </summary>
         protected void EnableAutoSave()
         {
             TMonoSingleton<Timer>.S.Post2Really(OnAutoSaveTick, 1, -1);
             TSingleton<EventSystem>.S.Register(EngineEventID.OnApplicationFocusChange, OnApplicationStateChange);
-            TSingleton<EventSystem>.S.Register(EngineEventID.OnApplicationPauseChange, OnApplicationStateChange);
             TSingleton<EventSystem>.S.Register(EngineEventID.OnApplicationQuit, OnApplicationStateChange);
         }
 
@@ -131,8 +130,7 @@ namespace Ixberex
         private void OnApplicationStateChange(int key, params object[] args)
         {
             bool leaving = key == (int)EngineEventID.OnApplicationQuit
-                || (key == (int)EngineEventID.OnApplicationFocusChange && args.Length > 0 && !(bool)args[0])
-                || (key == (int)EngineEventID.OnApplicationPauseChange && args.Length > 0 && (bool)args[0]);
+                || (key == (int)EngineEventID.OnApplicationFocusChange && args.Length > 0 && !(bool)args[0]);
             if (leaving)
             {
                 Save();

@@ -7,12 +7,11 @@ namespace Ixberex
     public delegate void OnEvent(int key, params object[] param);
 
     /// <summary>
-    /// Events of the engine (focus, pause, quit); the game's EventID stays below 100000.
+    /// Events of the engine (focus, quit); the game's EventID stays below 100000.
     /// </summary>
     public enum EngineEventID
     {
         OnApplicationFocusChange = 100000,
-        OnApplicationPauseChange,
         OnApplicationQuit,
     }
 

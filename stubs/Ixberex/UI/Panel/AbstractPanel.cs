@@ -6,7 +6,8 @@ namespace Ixberex
 {
     /// <summary>
     /// A panel opened by UIMgr from its prefab: OnUIInit once when built, then OnPanelOpen(args)
-    /// and OnOpen on each open; OnClose when closed. Pages inside it follow its init and open.
+    /// and OnOpen on each open, and OnClose when closed; asked again while open, it gets only
+    /// OnPanelOpen(args). Pages inside it follow its init and open.
     /// </summary>
     public class AbstractPanel : AbstractPage
     {
@@ -70,9 +71,10 @@ namespace Ixberex
         /// </summary>
         internal void OpenPanel(object[] args)
         {
+            bool wasOpen = isOpen;
             isOpen = true;
             OnPanelOpen(args != null && args.Length > 0 ? args : null);
-            if (!isOpen)
+            if (!isOpen || wasOpen)
             {
                 return;
             }

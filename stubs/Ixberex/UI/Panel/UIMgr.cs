@@ -9,7 +9,7 @@ namespace Ixberex
     /// Opens panels from their registered prefabs under the "UIRoot" object and keeps the open
     /// ones in order, bottom first, top last: bottom panels, then normal ones, then top ones.
     /// A panel is built the frame after it is asked for; opening a panel that is open sends it
-    /// OnPanelOpen/OnOpen again and moves it up.
+    /// OnPanelOpen again and moves it up.
     /// </summary>
     public class UIMgr : TMonoSingleton<UIMgr>
     {

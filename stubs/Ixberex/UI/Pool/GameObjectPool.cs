@@ -84,7 +84,7 @@ namespace Ixberex
             }
 
             obj.SetActive(false);
-            obj.transform.SetParent(m_Root, false);
+            obj.transform.SetParent(m_Root);
             m_CacheList.Add(obj);
         }
 
