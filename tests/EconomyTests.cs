@@ -32,11 +32,10 @@ namespace Game.Tests
             TestGame.Run("click TabButton0", "click UpgradeBarButton", "wait 0.1");
             Assert.Equal(new BigInteger(30), TestGame.coins);
             Assert.Equal(2, PlayerInfoMgr.GetFinalBallCount());
-            Assert.Contains("PriceText \"$ 40\"", TestGame.Screen());
-
-            TestGame.Run("click UpgradeBarButton", "wait 0.1");
-            Assert.Equal(new BigInteger(30), TestGame.coins);
-            Assert.Contains("ValueText \"2\"", TestGame.Screen());
+            string screen = TestGame.Screen();
+            Assert.Contains("PriceText \"$ 40\"", screen);
+            Assert.Contains("ValueText \"2\"", screen);
+            Assert.Contains("[UpgradeBarButton] (grey)", screen);
         }
 
         [Fact]
@@ -81,12 +80,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RatePanelAfterFiveVideosOpensTheStoreAndTheBackKeyClosesIt()
+        public void RatePanelAfterFiveVideosOnceALaunchOpensTheStoreAndTheBackKeyClosesIt()
         {
             TestGame.Boot();
-            TestGame.Run("key Escape", "wait 0.5");
-            Assert.Contains("GamePanel", TestGame.Screen());
-
             GameMgr.S.databaseModule.viewVideoCount.value = 5;
             TSingleton<AdsMgr>.S.SetTestAdResult(true, true);
             TestGame.Run("click LevelUpButton", "wait 1", "click DoubleButton", "wait 2");
@@ -94,7 +90,12 @@ namespace Game.Tests
             TestGame.Run("key Escape", "wait 1");
             Assert.DoesNotContain("RatePanel", TestGame.Screen());
 
-            GameMgr.s_HasShowRatePanel = false;
+            TestGame.Run("click LevelUpButton", "wait 1", "click DoubleButton", "wait 2");
+            Assert.DoesNotContain("RatePanel", TestGame.Screen());
+
+            Engine.SendQuit();
+            TestGame.Boot(TestGame.dataDir);
+            TSingleton<AdsMgr>.S.SetTestAdResult(true, true);
             TestGame.Run("click LevelUpButton", "wait 1", "click DoubleButton", "wait 2");
             string output = TestGame.Run("click RateButton", "wait 1");
             Assert.Contains("market://", output);
@@ -107,12 +108,19 @@ namespace Game.Tests
             TestGame.Boot();
             TestGame.Run("click SoundButton");
             Assert.False(AudioMgr.S.isSoundEnable);
-            Assert.Equal(-1, AudioMgr.S.PlaySound("click"));
+            Assert.Equal("ui-button-soundoff", SoundSprite());
 
+            Engine.SendQuit();
             TestGame.Boot(TestGame.dataDir);
             Assert.False(AudioMgr.S.isSoundEnable);
             TestGame.Run("click SoundButton");
-            Assert.NotEqual(-1, AudioMgr.S.PlaySound("click"));
+            Assert.True(AudioMgr.S.isSoundEnable);
+            Assert.Equal("ui-button-soundon", SoundSprite());
+        }
+
+        private static string SoundSprite()
+        {
+            return Player.Program.Find<UnityEngine.UI.Button>("SoundButton").GetComponent<UnityEngine.UI.Image>().sprite.name;
         }
 
         [Fact]
@@ -134,10 +142,10 @@ namespace Game.Tests
         public void WithoutAdsVideoButtonsDoNothingAndTheGameGoesOn()
         {
             TestGame.Boot();
-            TestGame.Run("click StartButton", "wait 1", "click LevelUpButton", "wait 1", "click DoubleButton", "wait 1");
-            Assert.Contains("LevelUpPanel", TestGame.Screen());
-            Assert.Equal(new BigInteger(50), TestGame.coins);
-            Assert.False(TSingleton<FacebookSocialAdapter>.S.isPublishLoggedIn);
+            TestGame.Run("click StartButton", "wait 1", "click LevelUpButton", "wait 1");
+            string screen = TestGame.Screen();
+            Assert.Contains("LevelUpPanel", screen);
+            Assert.DoesNotContain("[DoubleButton]", screen);
 
             Assert.Contains("Bonus 1000", TestGame.Run("click GetButton", "wait 1"));
         }

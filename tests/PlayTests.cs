@@ -108,6 +108,7 @@ namespace Game.Tests
             Assert.NotNull(row.GetBlockInfo());
 
             Block column = Place(5, 3, 2, 1);
+            Place(1, 3, 3, 50);
             Block inColumn = Place(1, 3, 5, 9);
             ShootAt(column);
             Assert.True(inColumn.GetBlockInfo().b < 9);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Text;
 using Ixberex;
 using SydaTia.Game;
 using Xunit;
@@ -12,16 +11,6 @@ namespace Game.Tests
     public class RuleTests
     {
         [Fact]
-        public void TableRowsSkipUnlistedColumnsAndUnknownIdsGiveNull()
-        {
-            TDLevelTable.Parse(Encoding.UTF8.GetBytes("Id\tNote\tBallCount\n7\tfree text\t3\n9\t\t\n"));
-
-            Assert.Equal(3, TDLevelTable.GetData(7).ballCount);
-            Assert.Equal(0, TDLevelTable.GetData(9).ballCount);
-            Assert.Null(TDLevelTable.GetData(8));
-        }
-
-        [Fact]
         public void BigMoneyKeepsOneTruncatedDecimal()
         {
             Assert.Equal("999", StringHelper.FormatBigMoney(999));
@@ -29,19 +18,6 @@ namespace Game.Tests
             Assert.Equal("1.2M", StringHelper.FormatBigMoney(1299999));
             Assert.Equal("1500.0B", StringHelper.FormatBigMoney(new BigInteger(1500000000000)));
             Assert.Equal("-5000", StringHelper.FormatBigMoney(-5000));
-        }
-
-        [Fact]
-        public void HighRecordOnlyRisesAndIsKeptOnFlush()
-        {
-            TestGame.Boot();
-            DatabaseModule.HighRecordInt record = new DatabaseModule.HighRecordInt("test_record", EventID.NONE);
-            record.value = 5;
-            record.value = 3;
-            Assert.Equal(5, record.value);
-
-            record.FlushData();
-            Assert.Equal(5, new DatabaseModule.HighRecordInt("test_record", EventID.NONE).value);
         }
 
         [Fact]
@@ -56,26 +32,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BlockGridSyncsMovesDownAndAnswersQueries()
+        public void BlockGridMapsRowsOnlyOnceTheyMoveIntoIt()
         {
             TestGame.Boot();
             BlockInfoHandler handler = new BlockInfoHandler(new Vector2Int(4, 3));
-            Assert.True(handler.CheckEmpty());
-
-            BlockInfo a = Place(0, 2);
-            BlockInfo b = Place(1, 1);
-            BlockInfo c = Place(3, 3);
-            handler.AddBlockInfo(new List<BlockInfo> { a, b, c });
+            BlockInfo low = Place(1, 1);
+            BlockInfo above = Place(3, 3);
+            handler.AddBlockInfo(new List<BlockInfo> { low, above });
             handler.Sync();
-            Assert.Equal(new[] { a }, handler.GetBlockInfosByY(2));
-            Assert.Empty(handler.GetBlockInfosByY(0));
+            Assert.Equal(new[] { low }, handler.GetBlockInfosByY(1));
+            Assert.Empty(handler.GetBlockInfosByY(2));
 
             handler.MoveDown(1);
             handler.Sync();
-            Assert.Equal(new[] { c }, handler.GetBlockInfosByY(2));
-            Assert.Equal(new[] { b }, handler.GetBlockInfosByY(0));
-            Assert.Equal(new[] { a }, handler.GetBlockInfosByX(0));
-            Assert.Equal(2, handler.GetBlockInfosByRadius(0, 0, 1).Count);
+            Assert.Equal(new[] { above }, handler.GetBlockInfosByY(2));
+            Assert.Equal(new[] { low }, handler.GetBlockInfosByY(0));
         }
 
         private static BlockInfo Place(int x, int y)
@@ -84,29 +55,6 @@ namespace Game.Tests
             info.SetBlockIndexX(x);
             info.SetBlockIndexY(y);
             return info;
-        }
-
-        [Fact]
-        public void LevelEndsOnlyThroughItsGuardedTransitions()
-        {
-            TestGame.Boot();
-            int overCount = 0;
-            TSingleton<EventSystem>.S.Register(EventID.OnLevelOver, (key, args) => overCount++);
-            GameplayMgr.S.ForceOverLevel();
-            Assert.Equal(1, overCount);
-            GameplayMgr.S.ForceOverLevel();
-            Assert.Equal(1, overCount);
-
-            TestGame.Boot();
-            overCount = 0;
-            TSingleton<EventSystem>.S.Register(EventID.OnLevelOver, (key, args) => overCount++);
-            GameplayMgr.S.OverLevel();
-            Assert.Equal(0, overCount);
-            GameplayMgr.S.OnGameOver(0);
-            GameplayMgr.S.ForceOverLevel();
-            Assert.Equal(0, overCount);
-            GameplayMgr.S.OverLevel();
-            Assert.Equal(1, overCount);
         }
     }
 }

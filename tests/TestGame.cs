@@ -45,17 +45,21 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Runs host commands and returns what they printed.
+        /// Runs host commands and returns what they printed; a button, toggle or field that a
+        /// command names and that is missing or grey fails the test.
         /// </summary>
         public static string Run(params string[] lines)
         {
-            return Capture(() =>
+            string output = Capture(() =>
             {
                 foreach (string line in lines)
                 {
                     Player.Program.Run(line);
                 }
             });
+            Assert.DoesNotContain("not found: ", output);
+            Assert.DoesNotContain("no button to click: ", output);
+            return output;
         }
 
         /// <summary>
