@@ -77,6 +77,12 @@ namespace Game.Tests
             TestGame.Run("focus false", "wait 1");
             Assert.Contains("TimeRewardPanel", TestGame.Screen());
             Assert.Equal(0, PlayerPrefs.GetInt("duiationtime1", -1));
+
+            TestGame.Run("click GetButton", "wait 1");
+            PlayerPrefs.SetInt("duiationtime1", 300);
+            GameMgr.S.databaseModule.LastPlayTimeString = (System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 3 * 60000L).ToString();
+            TestGame.Run("focus false", "focus true", "focus false");
+            Assert.InRange(PlayerPrefs.GetInt("duiationtime1", -1), 110, 120);
         }
 
         [Fact]
@@ -148,6 +154,13 @@ namespace Game.Tests
             Assert.DoesNotContain("[DoubleButton]", screen);
 
             Assert.Contains("Bonus 1000", TestGame.Run("click GetButton", "wait 1"));
+
+            // An ad ready when the list last refreshed and gone by the click leaves the level running.
+            TSingleton<AdsMgr>.S.SetTestAdResult(true, true);
+            TestGame.Run("wait 1");
+            TSingleton<AdsMgr>.S.SetTestAdResult(false, false);
+            TestGame.Run("click UpgradeButton#1", "wait 1");
+            Assert.Equal(1, Time.timeScale);
         }
 
         private static UpgradeInfo SuperMode()

@@ -22,6 +22,7 @@ namespace Game.Tests
             Assert.Contains("\"$ 50\"", screen);
             Assert.Contains("[StartButton]", screen);
             Assert.Contains("BallCount \"+1\"", screen);
+            Assert.Equal("click", SoundButton.defaultClickSound);
 
             Engine.SendQuit();
             TestGame.Boot(TestGame.dataDir);
@@ -41,6 +42,39 @@ namespace Game.Tests
             float y = wave[0].transform.position.y;
             TestGame.Run("wait 2");
             Assert.True(wave[0].transform.position.y < y);
+        }
+
+        [Fact]
+        public void MovedBlocksEndOnTheirCellsWhenSyncedAgainOrPooledMidway()
+        {
+            StartOnEmptyBoard();
+            BlockInfoHandler handler = LevelControl.S.blockControl.blockInfoHandler;
+            Block block = Place(1, 1, 3, 5);
+            Block other = Place(1, 2, 4, 5);
+            handler.MoveDown(1);
+            SyncMoves(handler);
+            TestGame.Run("wait 0.1");
+            other.GetBlockInfo().SubBlockIndexY(1);
+            SyncMoves(handler);
+            TestGame.Run("wait 1");
+            Assert.True(Mathf.Abs(other.transform.position.y - block.transform.position.y) < 0.1f);
+
+            block.GetBlockInfo().SubBlockIndexY(1);
+            SyncMoves(handler);
+            TestGame.Run("wait 0.1");
+            block.Recycle2Cache();
+            Block reused = Place(1, 3, 1, 5);
+            Block beside = Place(1, 5, 1, 5);
+            float x = reused.transform.position.x;
+            TestGame.Run("wait 1");
+            Assert.Equal(x, reused.transform.position.x);
+            Assert.Equal(beside.transform.position.y, reused.transform.position.y);
+        }
+
+        private static void SyncMoves(BlockInfoHandler handler)
+        {
+            handler.Sync();
+            TSingleton<EventSystem>.S.Send(EventID.OnBlockMoveDown);
         }
 
         [Fact]
@@ -144,8 +178,8 @@ namespace Game.Tests
         [Fact]
         public void BallsComeBackAndFinishCallsThemBack()
         {
-            TestGame.Boot();
-            TestGame.Run("click StartButton", "wait 3", "touch 60 500", "wait 0.05", "release", "wait 0.2");
+            StartOnEmptyBoard();
+            TestGame.Run("touch 60 500", "wait 0.05", "release", "wait 0.2");
             Assert.Contains("[FinishButton]", TestGame.Screen());
             TestGame.Run("click FinishButton", "wait 1");
             Assert.False(LevelControl.S.ballControl.isSimulationing);
@@ -154,6 +188,10 @@ namespace Game.Tests
             TestGame.Run("touch 360 900", "wait 0.05", "release", "wait 3");
             Assert.False(LevelControl.S.ballControl.isSimulationing);
             Assert.Contains("BallCount \"+1\"", TestGame.Screen());
+
+            // Called back while the finger still fires, the next firing starts from the first ball.
+            TestGame.Run("touch 360 900", "wait 0.12", "click FinishButton", "wait 0.15", "release", "wait 3");
+            Assert.False(LevelControl.S.ballControl.isSimulationing);
         }
 
         [Fact]

@@ -22,23 +22,30 @@ namespace Game.Tests
             Assert.Equal(0, Time.timeScale);
 
             TestGame.Run("type HeightInput 3", "toggle BlockToggle0 on", "toggle BlockToggle1 on", "toggle BlockToggle0 on", "click CellButton#1", "click CellButton#5",
-                "type CountInput#1 7", "type BallCountInput 4", "type LevelIDInput 42", "click SaveButton");
+                "type CountInput#1 7", "type HeightInput 2", "type HeightInput 3", "type BallCountInput 4", "type LevelIDInput 42", "click SaveButton");
             string saved = File.ReadAllText(Path.Combine(TestGame.dataDir, "level", "level_42.bin"));
             LevelInfo level = Newtonsoft.Json.JsonConvert.DeserializeObject<LevelInfo>(saved);
             Assert.Equal(4, level.ballInfo.ballCount);
             Assert.Equal(2, level.blocksInfo.blockInfoList.Count);
-            Assert.Contains(level.blocksInfo.blockInfoList, b => b.a == 1 && b.b == 7 && b.c == 0 && b.d == 2);
+            Assert.Contains(level.blocksInfo.blockInfoList, b => b.a == 1 && b.b == 7 && b.c == 0 && b.d == 1);
 
             TestGame.Run("click ResetButton", "wait 0.1");
-            Assert.DoesNotContain("CountInput", TestGame.Screen());
+            Assert.Equal(0, CountInputs());
             TestGame.Run("click LoadButton", "wait 0.1");
-            Assert.Equal(2, Player.Program.ActiveInHierarchyOrder<UnityEngine.UI.InputField>().FindAll(f => f.gameObject.name == "CountInput").Count);
+            Assert.Equal(2, CountInputs());
+            TestGame.Run("type LevelIDInput 43", "click LoadButton", "wait 0.1");
+            Assert.Equal(0, CountInputs());
 
             string output = TestGame.Run("type LevelIDInput abc", "click SaveButton", "wait 0.1", "screen");
             Assert.Contains("\"Invalid Level\"", output);
 
             TestGame.Run("click CloseButton", "wait 1");
             Assert.Equal(1, Time.timeScale);
+        }
+
+        private static int CountInputs()
+        {
+            return Player.Program.ActiveInHierarchyOrder<UnityEngine.UI.InputField>().FindAll(f => f.gameObject.name == "CountInput").Count;
         }
 
         [Fact]

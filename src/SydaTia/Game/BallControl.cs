@@ -112,6 +112,7 @@ namespace SydaTia.Game
       m_BallInfo = levelControl.levelInfo.ballInfo;
       m_Simulationing = false;
       m_Shooting = false;
+      m_ShootIndex = 0;
 
       m_AllBallList.Clear();
 
@@ -244,10 +245,11 @@ namespace SydaTia.Game
         return;
       }
 
-      // Both flags are cleared before props are applied, so balls added by a prop are counted in
-      // the full total set just below.
+      // Both flags are cleared and the shoot index rewound before props are applied, so balls
+      // added by a prop are counted in the full total set just below.
       m_Simulationing = false;
       m_Shooting = false;
+      m_ShootIndex = 0;
 
       //添加球
       CheckAddNewBalls();

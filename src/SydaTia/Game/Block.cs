@@ -108,8 +108,9 @@ namespace SydaTia.Game
                 BindTextHandler();
             }
 
-            // Kill any running move first, so two tweens never fight over the position.
-            if (m_MoveDownTween != null)
+            // Kill any running move before a new one starts, so two tweens never fight over the
+            // position; a repeat call with the same index leaves the running move to finish.
+            if (m_MoveDownTween != null && (m_CurrentIndex.y != m_BlockInfo.GetBlockIndexY() || m_CurrentIndex.x != m_BlockInfo.GetBlockIndexX()))
             {
                 m_MoveDownTween.Kill();
                 m_MoveDownTween = null;
@@ -350,6 +351,7 @@ namespace SydaTia.Game
             TMonoSingleton<LevelControl>.S.blockControl.blockInfoHandler.blockInfoList.Remove(m_BlockInfo);
             UnBindTextHandler();
             m_BlockInfo = null;
+            m_MoveDownTween.Kill();
             m_MoveDownTween = null;
         }
 

@@ -113,12 +113,9 @@ namespace SydaTia.Game
             return d;
         }
 
-        /// <summary>
-        /// Despite the name this sets a, the ID, and leaves the cached type unchanged.
-        /// </summary>
         public void SetBlockType(int type)
         {
-            a = type;
+            m_BlockType = type;
         }
 
         public void SetBlockCount(int count)

@@ -186,9 +186,8 @@ namespace SydaTia.Game
 
             m_BlockInfos.Clear();
             LevelInfo levelinfo = LevelInfoHelper.LoadEditorLevelInfo(levelID);
-            // When nothing loads, the grid has already been cleared and the list view is not
-            // refreshed.
-            if (levelinfo == null) { return; }
+            // When nothing loads, the grid has already been cleared and is rebuilt empty.
+            if (levelinfo == null) { Build(); return; }
             {
                 m_BallCount = levelinfo.ballInfo.ballCount;
                 m_Width = levelinfo.blocksInfo.width;
@@ -266,14 +265,13 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Growth is prepended, so existing cells move down, and the loop adds one more slot than
-        /// the difference; shrinking cuts from the end.
+        /// Growth is prepended, so existing cells move down; shrinking cuts from the end.
         /// </summary>
         protected void Build()
         {
             if (m_TotalCount > m_BlockInfos.Count)
             {
-                for (int i = m_TotalCount - m_BlockInfos.Count; i >= 0; i--)
+                for (int i = m_TotalCount - m_BlockInfos.Count; i > 0; i--)
                 {
                     m_BlockInfos.Insert(0,new BlockInfo());
                 }

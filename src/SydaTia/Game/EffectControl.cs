@@ -92,11 +92,11 @@ namespace SydaTia.Game
         /// </summary>
         public void Clear()
         {
-            // Only direct children of this object are recycled, counting backwards because each
+            // Only direct children of the effect root are recycled, counting backwards because each
             // recycle removes a child.
-            for (int i = transform.childCount - 1; i >= 0; i--)
+            for (int i = m_EffectRoot.childCount - 1; i >= 0; i--)
             {
-                TMonoSingleton<GameObjectPoolMgr>.S.Recycle(transform.GetChild(i).gameObject);
+                TMonoSingleton<GameObjectPoolMgr>.S.Recycle(m_EffectRoot.GetChild(i).gameObject);
             }
         }
 

@@ -20,6 +20,11 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.Register((int)EventID.OnColorChange, OnColorChange);
         }
 
+        private void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnColorChange, OnColorChange);
+        }
+
         // Use this for initialization
         void Start()
         {

@@ -365,7 +365,8 @@ namespace SydaTia.Game
                         TMonoSingleton<UIMgr>.S.OpenPanel(UIID.TimeRewardPanel, new object[] { mins });
                     }
 
-                    // The two stored countdowns are cut by the elapsed seconds and held at zero;
+                    // The two stored countdowns are cut by the elapsed seconds and held at zero,
+                    // and the stored time moves to now so the next cut counts only the time since;
                     // example: 100 left and 130 elapsed stores 0.
                     int diffSeconds = (int)((dt3 - dt4).TotalSeconds);
                     if (diffSeconds > 0)
@@ -380,6 +381,7 @@ namespace SydaTia.Game
                             }
                             PlayerPrefs.SetInt(string.Format("duiationtime{0}", i), left);
                         }
+                        GameMgr.S.databaseModule.LastPlayTimeString = nowTime;
                     }
                 }
             }

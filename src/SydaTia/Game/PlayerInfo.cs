@@ -50,6 +50,7 @@ namespace SydaTia.Game
         {
             itemDB.ResetDataDirty();
             InitWithEmptyData();
+            itemDB.SetDirtyRecorder(PlayerInfoMgr.dataDirtyRecorder);
 
 			sGoldRecord = "0";
 			m_GoldCount = new BigInteger (sGoldRecord);

@@ -66,6 +66,7 @@ namespace SydaTia.Game
       RaycastHit2D hit;
       Vector2 reflectVec2;
       Collider2D preCollider = null;
+      int repeats = 0;
 
       for (int i = 0; i < m_Reflections; i++)
       {
@@ -87,10 +88,10 @@ namespace SydaTia.Game
             m_PositionList.Add(PositionTo3D(hitPos));
             preCollider = hit.collider;
           }
-          else
+          else if (++repeats <= m_Reflections)
           {
-            // Hitting the same collider twice in a row adds no point and does not use up a
-            // reflection.
+            // Hitting the same collider twice in a row adds no point and, up to m_Reflections
+            // times, does not use up a reflection, so a ray caught in one collider still ends.
             i--;
           }
         }
@@ -104,10 +105,13 @@ namespace SydaTia.Game
 
 
       m_LineIndex = 0;
-      // Drawing reads points 0 to 2, so the trace must have produced at least three points. The
-      // first segment is spaced evenly over its whole length; the second is capped at five nodes.
+      // The first segment is spaced evenly over its whole length; the second, drawn only when the
+      // trace produced a third point, is capped at five nodes.
       DrawLine(m_PositionList[0], m_PositionList[1], -1);
-      DrawLine(m_PositionList[1], m_PositionList[2], 5);
+      if (m_PositionList.Count > 2)
+      {
+        DrawLine(m_PositionList[1], m_PositionList[2], 5);
+      }
 
       //将剩余的line 回收
       for (int i = m_LineIndex; i < m_Root.childCount; i++)

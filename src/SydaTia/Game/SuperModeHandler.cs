@@ -16,11 +16,11 @@ namespace SydaTia.Game
         public override void OnUpgradeClick()
         {
 
-			TMonoSingleton<LevelControl>.S.PauseLevel();
-
-			// The ad is shown only when the effect timer has run out and the "Reward0" ad is
-			// loaded.
+			// The ad is shown, and the level paused for it, only when the effect timer has run out
+			// and the "Reward0" ad is loaded.
 			if (m_Info.GetTimerTime() <= 0 && TSingleton<AdsMgr>.S.GetAdInterface ("Reward0").isAdReady) {
+
+				TMonoSingleton<LevelControl>.S.PauseLevel();
 
 				Ixberex.DataAnalysisMgr.S.CustomEvent(AdDefine.DATA_UPGRADE_ITEM_INDEX, m_Info.Name);
 

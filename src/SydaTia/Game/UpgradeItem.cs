@@ -35,6 +35,12 @@ namespace SydaTia.Game
             m_BgButton.onClick.AddListener(OnClickUpgrade);
         }
 
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnDiamondCountUpdate, OnDiamondCountUpdate);
+            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnRefeshTime, OnRefeshTime);
+        }
+
         /// <summary>
         /// Must run after SetUpgradeHandler, because RefeshUI reads m_Handler.NowCost.
         /// </summary>
@@ -104,9 +110,8 @@ namespace SydaTia.Game
                     string mode_time = TDRemoteConfigTable.GetData("time_supermode").value;
                     if(string.IsNullOrEmpty(mode_time))
                     {
-                        // The local fallback is used as is, without the /60 applied to the remote
-                        // value.
-                        time = TMonoSingleton<GameplayConfig>.S.SuperModeTime;
+                        // The local fallback is in seconds too.
+                        time = TMonoSingleton<GameplayConfig>.S.SuperModeTime/60;
                     }
                     else
                     {
@@ -118,7 +123,7 @@ namespace SydaTia.Game
                     string mode_time = TDRemoteConfigTable.GetData("time_boost_long").value;
                     if(string.IsNullOrEmpty(mode_time))
                     {
-                        time = TMonoSingleton<GameplayConfig>.S.BoosterModeTime;
+                        time = TMonoSingleton<GameplayConfig>.S.BoosterModeTime/60;
                     }
                     else
                     {

@@ -30,6 +30,11 @@ namespace SydaTia.Game
             // Sequence loops forever (-1) and is kept so EnableButton can restart or freeze it.
             m_Seq = Anim.PlayGamePlayEffect(m_UpgradeButton.transform, 5.0f, 0.15f, -1);
         }
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnDiamondCountUpdate, OnDiamondCountUpdate);
+            m_Seq.Kill();
+        }
         /// <summary>
         /// Colours use the raw id. Handler lookup uses id + 2, so bar 0 binds
         /// upgradeHandlerList[2].
