@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Jobs 8-15, 18 and 20: panels, upgrades, power-ups, rewards, sound and saved progress.
+    /// Panels, upgrades, power-ups, rewards, sound, saved progress and play without ads.
     /// </summary>
     public class EconomyTests
     {

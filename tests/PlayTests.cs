@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Jobs 1-7: boot, a run from Start to game over, driven by host commands.
+    /// Boot, a run from Start to game over, driven by host commands.
     /// </summary>
     public class PlayTests
     {

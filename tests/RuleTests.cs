@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on, through the game's own classes.
+    /// The rules the game rests on, through the game's own classes.
     /// </summary>
     public class RuleTests
     {

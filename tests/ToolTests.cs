@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Jobs 16, 17 and 19: the level editor, the debug panel and the level export.
+    /// The level editor, the debug panel and the level export.
     /// </summary>
     public class ToolTests
     {
