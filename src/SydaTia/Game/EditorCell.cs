@@ -92,10 +92,10 @@ namespace SydaTia.Game
             }
 
             m_BlockInfo.SetBlockID(selectedBlock.blockID);
-            // Types 3, 4, 5 and 7 always get a count of 1; other types take the editor's current
-            // count.
-            if ((m_BlockInfo.GetBlockType() == 3) || (m_BlockInfo.GetBlockType() == 4)
-                || (m_BlockInfo.GetBlockType() == 5) || (m_BlockInfo.GetBlockType() == 7))
+            // Add-ball, clearer and reflect blocks always get a count of 1; other types take the
+            // editor's current count.
+            if ((m_BlockInfo.GetBlockType() == BlockType.ADD_PROP) || (m_BlockInfo.GetBlockType() == BlockType.CLEAR_LINE_H)
+                || (m_BlockInfo.GetBlockType() == BlockType.CLEAR_LINE_V) || (m_BlockInfo.GetBlockType() == BlockType.REFLECT))
             {
                 m_BlockInfo.SetBlockCount(1);
             } else

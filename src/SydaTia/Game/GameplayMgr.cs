@@ -91,7 +91,7 @@ namespace SydaTia.Game
         {
             // The endless level always uses id 1000001; LevelControl.InitLevel copies nextLevelID
             // into the current id.
-            TMonoSingleton<LevelControl>.S.nextLevelID = 1000001;
+            TMonoSingleton<LevelControl>.S.nextLevelID = Define.LEVEL_ENDLESS_ID;
             InitLevel();
             StartLevel();
         }

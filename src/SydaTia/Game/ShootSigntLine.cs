@@ -70,7 +70,7 @@ namespace SydaTia.Game
 
       for (int i = 0; i < m_Reflections; i++)
       {
-        hit = Physics2D.Raycast(tempRay.origin, tempRay.direction, 100f, 8192);
+        hit = Physics2D.Raycast(tempRay.origin, tempRay.direction, 100f, 1 << Define.LAYER_EDGE);
 
         //如果命中物体
         if (hit.collider != null)
