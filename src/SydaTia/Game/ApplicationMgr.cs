@@ -37,7 +37,7 @@ namespace SydaTia.Game
         protected override void InitAppEnvironment()
         {
             // Keeps the screen from dimming during play.
-            Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
         }
 
         protected override void StartGame()

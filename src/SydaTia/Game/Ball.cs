@@ -87,8 +87,7 @@ namespace SydaTia.Game
             {
                 return;
             }
-            Vector2 velocity = m_Rigidbody.velocity * speedScale;
-            m_Rigidbody.velocity = velocity;
+            m_Rigidbody.velocity = m_Rigidbody.velocity * speedScale;
         }
 
         public void Move2LocalPositionAsTime(Vector3 localPosition, float time, Ease easeType)

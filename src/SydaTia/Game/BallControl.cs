@@ -655,8 +655,7 @@ namespace SydaTia.Game
       Vector2 dir = Precent2ShootPosition(precent);
       m_ShootingDir = dir;
 
-      Vector2 worldPosition = m_shootPos;
-      m_SignLine.SetOriAndDirection(worldPosition, dir, m_BallRadium);
+      m_SignLine.SetOriAndDirection(m_shootPos, dir, m_BallRadium);
     }
     private float m_MovePercent = 0;
     private bool isLeft = false;

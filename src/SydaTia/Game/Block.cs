@@ -147,8 +147,7 @@ namespace SydaTia.Game
                 return;
             }
 
-            Color c = Color.white;
-            m_TextHandler = WorldUIPanel.S.AllocateBlockText(transform, c);
+            m_TextHandler = WorldUIPanel.S.AllocateBlockText(transform, Color.white);
 
             m_TextHandler.worldOffset = m_WorldOffset;
             m_TextHandler.transform.localScale = Vector3.one;

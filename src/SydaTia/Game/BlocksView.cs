@@ -49,12 +49,11 @@ namespace SydaTia.Game
         {
             //清理的时候不要用 bindBlockHandler 因为 Recycle2Cache 的时候会移除 block 导致出问题
             //仅仅只是 Sync 是不够的，再次开始游戏的时候还是会出错 只能循环清理
-            int cc = m_BlockRoot.childCount;
-            for (int i = cc - 1; i >= 0; i--)
+            for (int i = m_BlockRoot.childCount - 1; i >= 0; i--)
             {
                 // Calls GetBlockInfo().a, which throws if any child has a null info; the value
                 // itself is not used.
-                int cid = m_BlockRoot.GetChild(i).GetComponent<Block>().GetBlockInfo().a;
+                _ = m_BlockRoot.GetChild(i).GetComponent<Block>().GetBlockInfo().a;
                 Ixberex.TMonoSingleton<GameObjectPoolMgr>.S.Recycle(m_BlockRoot.GetChild(i).gameObject);
             }
         }

@@ -79,11 +79,8 @@ namespace SydaTia.Game
 
                 GameMgr.S.databaseModule.viewVideoCount.value += 1;
 
-                // Multiplier applied to the base grant, e.g. 10000 becomes 20000.
-                int count = 2;
-
-
-                GetRuby(m_GetRubyCount * count);
+                // The ad doubles the base grant, e.g. 10000 becomes 20000.
+                GetRuby(m_GetRubyCount * 2);
             }
             else
             {

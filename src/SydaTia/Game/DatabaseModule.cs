@@ -28,11 +28,9 @@ namespace SydaTia.Game
 			public void LoadData()
 			{
 
-				string str = (PlayerPrefs.GetString (m_RecordKey, "0"));
-
 				// Stored as a string because PlayerPrefs has no big-integer type; a missing key
 				// reads as "0".
-				m_Value = new BigInteger (str);
+				m_Value = new BigInteger (PlayerPrefs.GetString (m_RecordKey, "0"));
 			}
 
 			public BigInteger value
@@ -64,7 +62,7 @@ namespace SydaTia.Game
 
 			public void Reset()
 			{
-				m_Value = (BigInteger)0;
+				m_Value = 0;
 			}
 		}
 

@@ -133,13 +133,11 @@ namespace SydaTia.Game
                 FloatMessage.S.ShowMsg("Invalid Level");
                 return;
             }
-			int TOTAL = m_BlockInfos.Count - 1;
-
             List<BlockInfo> blocks = new List<BlockInfo>();
 
 			// Only filled slots are saved, walking backwards, so they are written bottom row
 			// first.
-			for( int i = TOTAL; i >= 0; i-- )
+			for( int i = m_BlockInfos.Count - 1; i >= 0; i-- )
             {
                 BlockInfo block = m_BlockInfos[i];
 

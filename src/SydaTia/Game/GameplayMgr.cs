@@ -362,7 +362,7 @@ namespace SydaTia.Game
                     {
                         GameMgr.S.databaseModule.LastPlayTimeString = nowTime;
                         GameMgr.S.databaseModule.FlushData();
-                        TMonoSingleton<UIMgr>.S.OpenPanel(UIID.TimeRewardPanel, new object[] { mins });
+                        TMonoSingleton<UIMgr>.S.OpenPanel(UIID.TimeRewardPanel, mins);
                     }
 
                     // The two stored countdowns are cut by the elapsed seconds and held at zero,

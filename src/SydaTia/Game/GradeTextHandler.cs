@@ -26,7 +26,7 @@ namespace SydaTia.Game
         {
             gameObject.SetActive(true);
             m_Text.text = GetGradeText(grade);
-            Anim.PlayShowOutEffect(m_Text.transform,new TweenCallback(OnShowComplete),1,1);
+            Anim.PlayShowOutEffect(m_Text.transform,OnShowComplete,1,1);
         }
 
         private void OnShowComplete()

@@ -52,8 +52,7 @@ namespace SydaTia.Game
         /// </summary>
         public LevelInfo LoadLevelInfo(int level)
         {
-            LevelInfo levelInfo = null;
-            levelInfo = LevelInfoHelper.LoadRuntimeLevelInfo(level);
+            LevelInfo levelInfo = LevelInfoHelper.LoadRuntimeLevelInfo(level);
 
             // Ball count and ball ID are taken from player progress, overriding whatever the level
             // file stores.

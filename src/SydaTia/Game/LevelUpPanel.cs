@@ -72,8 +72,7 @@ namespace SydaTia.Game
             {
                 TSingleton<EventSystem>.S.Send(EventID.OnViewAd);
                 GameMgr.S.databaseModule.viewVideoCount.value++;
-                int bonus = 2;
-                GetRuby(m_GetRubyCount*bonus);
+                GetRuby(m_GetRubyCount*2);
             }
             else
             {

@@ -111,7 +111,7 @@ namespace SydaTia.Game
 			// Negative counts still lower m_DesBlocksNum.
 			if(count > 0)
 			{
-				GameMgr.S.databaseModule.desBlockCount.value += (BigInteger)count;
+				GameMgr.S.databaseModule.desBlockCount.value += count;
 				GameMgr.S.databaseModule.FlushData ();
 			}
 			

@@ -21,11 +21,11 @@ namespace SydaTia.Game
 		/// </summary>
 		public static bool AddDiamondCount(BigInteger count)
 		{
-			if(count < (BigInteger)0)
+			if(count < 0)
 			{
 				//减法
 				BigInteger nowCount = GetDiamondCount();
-				if(nowCount + count < (BigInteger)0)
+				if(nowCount + count < 0)
 				{
 					//钱数不足
 					return false;
@@ -56,7 +56,7 @@ namespace SydaTia.Game
             {
 				//init ball
 				m_Data.SetBallID(TDBallTable.dataList[0].id);
-				AddDiamondCount((BigInteger) 50);
+				AddDiamondCount(50);
 
             }
         }
@@ -274,9 +274,7 @@ namespace SydaTia.Game
 		public static float GetFinalShootLineSpeed()
 		{
 			// Uncapped: 0.01 plus 0.005 per level, e.g. level 4 gives 0.03.
-			float stard = 0.01f + GetShootLineMoveSpeedLevel() * 0.005f;
-
-			return stard;
+			return 0.01f + GetShootLineMoveSpeedLevel() * 0.005f;
 		}
 
 		//升级等级

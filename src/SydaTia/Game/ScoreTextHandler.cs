@@ -15,7 +15,7 @@ namespace SydaTia.Game
         /// </summary>
         public void Show(string score, int distance, float time = 0.4f)
         {
-            m_TextLabel.text = score.ToString();//飘字内容	
+            m_TextLabel.text = score;//飘字内容	
 
             // The scale tween is separate and lasts 0.8 s; recycling follows only the move tween,
             // which ends after 0.5 s by default.

@@ -38,9 +38,9 @@ namespace SydaTia.Game
         /// Shows the whole part plus one truncated decimal digit. For 1234567 with a million that
         /// gives 1 and 234567/100000 = 2, so "1.2M". An exact 1000 gives "1.0K".
         /// </summary>
-        static string GetString(BigInteger num, BigInteger index, string sympol)
+        static string GetString(BigInteger num, BigInteger unit, string symbol)
         {
-            return string.Format(string.Concat((object)(num / index), (object)".", (object)(num % index / (index / 10)), (object)sympol));
+            return string.Concat(num / unit, ".", num % unit / (unit / 10), symbol);
         }
     }
 }

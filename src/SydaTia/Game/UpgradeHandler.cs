@@ -70,13 +70,9 @@ namespace SydaTia.Game
 			// Unknown ids report level 0, so their price is (int)p * Cost.
 			int levelvalue = PlayerInfoMgr.GetUpgradeItemLevelById(m_Info.UpgradeIndex);
 
-			int cost = info.Cost;
-
 			double costPlus = System.Math.Pow(p,levelvalue + 1);
 			
-			var tempDouble = (BigInteger)info.Cost;
-			
-			m_NowCost = (BigInteger)(int)costPlus * tempDouble;
+			m_NowCost = (BigInteger)(int)costPlus * info.Cost;
 		}
 
 		public void AddDurationTime(int id,int sec)
