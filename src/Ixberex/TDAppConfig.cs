@@ -24,19 +24,19 @@ namespace Ixberex
         public string value { get { return m_Value; } }
 
         /// <summary>
-        /// Reads fields until MoreFieldOnRow returns -1. filedIndex turns the stream's column code
+        /// Reads fields until MoreFieldOnRow returns -1. fieldIndex turns the stream's column code
         /// into 0 for Id or 1 for Value; any other column is skipped.
         /// </summary>
-        public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+        public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
         {
-            int filedCode = 0;
+            int column = 0;
             while (true)
             {
-                filedCode = dataR.MoreFieldOnRow();
-                if (filedCode == -1)
+                column = dataR.MoreFieldOnRow();
+                if (column == -1)
                     break;
 
-                switch (filedIndex[filedCode])
+                switch (fieldIndex[column])
                 {
                     case 0:
                         m_Id = dataR.ReadString();

@@ -30,11 +30,11 @@ namespace Ixberex
 
             DataStreamReader dataR = new DataStreamReader(fileData);
             int rowsCount = dataR.GetRowCount();
-            int[] rowIndex = dataR.GetFieldIndex(TDRemoteConfig.GetFieldHeadIndex());
+            int[] fieldIndex = dataR.GetFieldIndex(TDRemoteConfig.GetFieldHeadIndex());
             for (int i = 0; i < rowsCount; ++i)
             {
                 TDRemoteConfig memberInstance = new TDRemoteConfig();
-                memberInstance.ReadRow(dataR, rowIndex);
+                memberInstance.ReadRow(dataR, fieldIndex);
                 if (rows.ContainsKey(memberInstance.id))
                 {
                     Log.e(string.Format("Invaild,  {0} Id already exists {1}", tableName, memberInstance.id));

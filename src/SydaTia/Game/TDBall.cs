@@ -43,16 +43,16 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// filedIndex maps each column on the row to a field number from GetFieldHeadIndex. A
+        /// fieldIndex maps each column on the row to a field number from GetFieldHeadIndex. A
         /// column whose number has no case reads nothing here. A field whose column is absent keeps
         /// its default of 0 or null.
         /// </summary>
-        public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+        public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 		{
-            int id = 0;
-            while ((id = dataR.MoreFieldOnRow()) != -1)
+            int column = 0;
+            while ((column = dataR.MoreFieldOnRow()) != -1)
             {
-                switch (filedIndex[id])
+                switch (fieldIndex[column])
                 {
 
 					// Id

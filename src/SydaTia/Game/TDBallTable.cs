@@ -31,11 +31,11 @@ namespace SydaTia.Game
 
             DataStreamReader dataR = new DataStreamReader(fileData);
             int rowsCount = dataR.GetRowCount();
-            int[] rowIndex = dataR.GetFieldIndex(TDBall.GetFieldHeadIndex());
+            int[] fieldIndex = dataR.GetFieldIndex(TDBall.GetFieldHeadIndex());
             for (int i = 0; i < rowsCount; ++i)
             {
                 TDBall memberInstance = new TDBall();
-                memberInstance.ReadRow(dataR, rowIndex);
+                memberInstance.ReadRow(dataR, fieldIndex);
                 OnAddRow(memberInstance);
 
                 memberInstance.Reset();

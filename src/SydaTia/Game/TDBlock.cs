@@ -46,12 +46,12 @@ namespace SydaTia.Game
         /// Columns are matched by the numbers from GetFieldHeadIndex, not by file position. A
         /// column absent from the file leaves its field at 0 or null.
         /// </summary>
-        public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+        public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 		{
-            int id = 0;
-            while ((id = dataR.MoreFieldOnRow()) != -1)
+            int column = 0;
+            while ((column = dataR.MoreFieldOnRow()) != -1)
             {
-                switch (filedIndex[id])
+                switch (fieldIndex[column])
                 {
 
 					// Id

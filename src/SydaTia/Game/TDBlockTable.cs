@@ -91,11 +91,11 @@ namespace SydaTia.Game
 
             DataStreamReader dataR = new DataStreamReader(fileData);
             int rowsCount = dataR.GetRowCount();
-            int[] rowIndex = dataR.GetFieldIndex(TDBlock.GetFieldHeadIndex());
+            int[] fieldIndex = dataR.GetFieldIndex(TDBlock.GetFieldHeadIndex());
             for (int i = 0; i < rowsCount; ++i)
             {
                 TDBlock memberInstance = new TDBlock();
-                memberInstance.ReadRow(dataR, rowIndex);
+                memberInstance.ReadRow(dataR, fieldIndex);
                 OnAddRow(memberInstance);
 
                 memberInstance.Reset();

@@ -54,12 +54,12 @@ namespace SydaTia.Game
         /// Field numbers come from GetFieldHeadIndex. A row missing a column keeps the default,
         /// such as false for designLevel or 0 for the counts.
         /// </summary>
-        public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+        public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 		{
-            int id = 0;
-            while ((id = dataR.MoreFieldOnRow()) != -1)
+            int column = 0;
+            while ((column = dataR.MoreFieldOnRow()) != -1)
             {
-                switch (filedIndex[id])
+                switch (fieldIndex[column])
                 {
 
 					// Id

@@ -23,11 +23,11 @@ namespace SydaTia.Game
 
             DataStreamReader dataR = new DataStreamReader(fileData);
             int rowsCount = dataR.GetRowCount();
-            int[] rowIndex = dataR.GetFieldIndex(TDLevel.GetFieldHeadIndex());
+            int[] fieldIndex = dataR.GetFieldIndex(TDLevel.GetFieldHeadIndex());
             for (int i = 0; i < rowsCount; ++i)
             {
                 TDLevel memberInstance = new TDLevel();
-                memberInstance.ReadRow(dataR, rowIndex);
+                memberInstance.ReadRow(dataR, fieldIndex);
                 if (m_DataCache.ContainsKey(memberInstance.id))
                 {
                     Log.e(string.Format("Invaild,  TDLevelTable Id already exists {0}", memberInstance.id));

@@ -12,7 +12,7 @@ namespace SydaTia.Game
 	public class TDUpgrade
 	{
 		private  EInt m_ID = 0;
-		public int iD
+		public int id
 	    {
 	        get { return (int)m_ID; }
 	    }
@@ -92,12 +92,12 @@ namespace SydaTia.Game
         /// Each column is dispatched by the number GetFieldHeadIndex gave it. String fields stay
         /// null when their column is absent, and numeric fields stay 0.
         /// </summary>
-        public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+        public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 		{
-            int id = 0;
-            while ((id = dataR.MoreFieldOnRow()) != -1)
+            int column = 0;
+            while ((column = dataR.MoreFieldOnRow()) != -1)
             {
-                switch (filedIndex[id])
+                switch (fieldIndex[column])
                 {
 
 					// ID

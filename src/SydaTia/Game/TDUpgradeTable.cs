@@ -5,7 +5,7 @@ using Ixberex;
 namespace SydaTia.Game
 {
 	/// <summary>
-	/// Keyed by TDUpgrade.iD, whose header is "ID" rather than "Id".
+	/// Keyed by TDUpgrade.id, whose header is "ID" rather than "Id".
 	/// </summary>
 	public static class TDUpgradeTable
 	{
@@ -29,11 +29,11 @@ namespace SydaTia.Game
 
             DataStreamReader dataR = new DataStreamReader(fileData);
             int rowsCount = dataR.GetRowCount();
-            int[] rowIndex = dataR.GetFieldIndex(TDUpgrade.GetFieldHeadIndex());
+            int[] fieldIndex = dataR.GetFieldIndex(TDUpgrade.GetFieldHeadIndex());
             for (int i = 0; i < rowsCount; ++i)
             {
                 TDUpgrade memberInstance = new TDUpgrade();
-                memberInstance.ReadRow(dataR, rowIndex);
+                memberInstance.ReadRow(dataR, fieldIndex);
                 OnAddRow(memberInstance);
 
                 memberInstance.Reset();
@@ -54,7 +54,7 @@ namespace SydaTia.Game
         /// </summary>
         private static void OnAddRow(TDUpgrade memberInstance)
         {
-	        int id = memberInstance.iD;
+	        int id = memberInstance.id;
 	        if (m_DataCache.ContainsKey(id))
 	    	{
                 Log.e(string.Format("Invaild,  TDUpgradeTable Id already exists {0}", id));

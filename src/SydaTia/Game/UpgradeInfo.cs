@@ -26,7 +26,7 @@ namespace SydaTia.Game
         int DurationTime;
 		public UpgradeInfo(TDUpgrade upgrade)
 		{
-			ID = upgrade.iD;
+			ID = upgrade.id;
 			Name = upgrade.key;
 			Cost = upgrade.cost;
 			CD = upgrade.cd;
