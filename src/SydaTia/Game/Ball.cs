@@ -117,8 +117,8 @@ namespace SydaTia.Game
             // e.g. a distance of 3 at speed 6 gives 0.5 s; the random 0.1–0.2 s delay is not in
             // the returned value.
             float time = deltaVec.magnitude / speed;
-            float velocity = RandomHelper.Range(0.1f, 0.2f);
-            transform.DOLocalMove(localPosition, time).SetEase(easeType).SetDelay(velocity);
+            float delay = RandomHelper.Range(0.1f, 0.2f);
+            transform.DOLocalMove(localPosition, time).SetEase(easeType).SetDelay(delay);
             EnableTrailRender(true);
             return time;
         }

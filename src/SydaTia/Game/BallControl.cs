@@ -225,11 +225,11 @@ namespace SydaTia.Game
 
     #region Control
     //更新ball球文本
-    protected void UpdateBallCountLabel(bool position)
+    protected void UpdateBallCountLabel(bool updatePosition)
     {
       WorldUIPanel.S.UpdateBallTextLabel(m_RecycleBallCount);
 
-      if (position)
+      if (updatePosition)
       {
         //获取球logo 世界坐标
         Vector3 worldPos = m_BallRoot.TransformPoint(new Vector3(0, m_BallRadium, 0));
@@ -368,7 +368,7 @@ namespace SydaTia.Game
     //通过百分比发射球
     public void ShootWithDir(float precent)
     {
-      Vector2 shootDir = Precent2ShootPosition(precent);
+      Vector2 shootDir = Percent2ShootDir(precent);
       Shoot(shootDir);
     }
 
@@ -503,7 +503,7 @@ namespace SydaTia.Game
     }
 
     //将百分比转成发射的向量
-    protected Vector2 Precent2ShootPosition(float precent)
+    protected Vector2 Percent2ShootDir(float precent)
     {
       // Maps 0..1 to 175°..5°, so 0 aims almost flat to the left, 0.5 straight up (90°) and 1
       // almost flat to the right; steering clear of a flat 0° or 180° keeps the balls off a pure
@@ -514,7 +514,7 @@ namespace SydaTia.Game
     }
 
     //将位置转换成百分比
-    protected float ShootPosition2Precent(Vector2 shootdir)
+    protected float ShootDir2Percent(Vector2 shootdir)
     {
       // Vector2.Angle gives 0..180 with no sign, so this is a rough inverse of the mapping above;
       // it is clamped because angles past 175° would otherwise give a negative percent.
@@ -596,7 +596,7 @@ namespace SydaTia.Game
       {
         // The percent follows the manual aim so the auto sweep can start again from where the
         // player left it.
-        m_MovePercent = ShootPosition2Precent(m_ShootingDir);
+        m_MovePercent = ShootDir2Percent(m_ShootingDir);
       }
 
       //模拟发球
@@ -652,7 +652,7 @@ namespace SydaTia.Game
       {
         return;
       }
-      Vector2 dir = Precent2ShootPosition(precent);
+      Vector2 dir = Percent2ShootDir(precent);
       m_ShootingDir = dir;
 
       m_SignLine.SetOriAndDirection(m_shootPos, dir, m_BallRadium);

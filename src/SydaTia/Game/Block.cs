@@ -83,13 +83,13 @@ namespace SydaTia.Game
                 || m_BlockInfo.GetBlockType() == BlockType.BOOM
                 )
             {
-                int c = m_BlockInfo.GetBlockCount();
-                c -= count;
-                m_BlockInfo.SetBlockCount(c);
+                int left = m_BlockInfo.GetBlockCount();
+                left -= count;
+                m_BlockInfo.SetBlockCount(left);
 
                 SyncCountLabel();
 
-                if (c <= 0)
+                if (left <= 0)
                 {
                     Eliminate(true);
                 }
@@ -215,10 +215,10 @@ namespace SydaTia.Game
                 TMonoSingleton<AudioMgr>.S.PlaySound("getscore");
                 ShowFlowScore(1);
                 // Coins = score × coin bonus × current level, e.g. 8 × 1 × 5 = 40.
-                int c = m_Score * TMonoSingleton<LevelControl>.S.GetCoinBouns * GameMgr.S.databaseModule.nowLevel.value;
+                int coins = m_Score * TMonoSingleton<LevelControl>.S.GetCoinBouns * GameMgr.S.databaseModule.nowLevel.value;
                 {
-                    Umeng.GA.Bonus(c, (Umeng.GA.BonusSource)AdDefine.GET_COIN_BLOCK);
-                    PlayerInfoMgr.AddDiamondCount(c);
+                    Umeng.GA.Bonus(coins, (Umeng.GA.BonusSource)AdDefine.GET_COIN_BLOCK);
+                    PlayerInfoMgr.AddDiamondCount(coins);
                     DataClassHandler<PlayerInfo>.data.AddDesBlockNum(1);
                     TSingleton<EventSystem>.S.Send(EventID.OnBlockDestory);
                 }
@@ -311,11 +311,11 @@ namespace SydaTia.Game
 
         protected virtual void OnBallHit(Ball ball)
         {
-			int d = ball.HitDamage;
+			int damage = ball.HitDamage;
 			if (ball.SuperMode) {
-				d *= 2;
+				damage *= 2;
 			}
-            int left = m_BlockInfo.SubBlockCount(d);
+            int left = m_BlockInfo.SubBlockCount(damage);
             SyncCountLabel();
 
             if (left <= 0)

@@ -55,10 +55,10 @@ namespace SydaTia.Game
                 ShowFlowScore(4, 220);
                 // Coins = score × bonus × (level/3 + 10) using integer division, e.g. level 7
                 // gives 31 × 1 × 12 = 372.
-                int c = m_Score * TMonoSingleton<LevelControl>.S.GetCoinBouns * (GameMgr.S.databaseModule.nowLevel.value / 3 + 10);
+                int coins = m_Score * TMonoSingleton<LevelControl>.S.GetCoinBouns * (GameMgr.S.databaseModule.nowLevel.value / 3 + 10);
                 {
-                    Umeng.GA.Bonus(c, (Umeng.GA.BonusSource)AdDefine.GET_COIN_BLOCK);
-                    PlayerInfoMgr.AddDiamondCount(c);
+                    Umeng.GA.Bonus(coins, (Umeng.GA.BonusSource)AdDefine.GET_COIN_BLOCK);
+                    PlayerInfoMgr.AddDiamondCount(coins);
                     DataClassHandler<PlayerInfo>.data.AddDesBlockNum(1);
                     TSingleton<EventSystem>.S.Send(EventID.OnBlockDestory);
                 }

@@ -26,7 +26,7 @@ namespace SydaTia.Game
       set { m_Handler = value; }
     }
 
-    private bool m_Isfirst;
+    private bool m_FirstEmptySkipped;
     #region LevelComponment
     protected override void OnLevelComponmentInit()
     {
@@ -101,11 +101,11 @@ namespace SydaTia.Game
       }
 
 
-      DesignBlockInfoHandler blockInfoHandler = LevelInfoHelper.LoadRuntimeLevelInfo(level).blocksInfo;
+      DesignBlockInfoHandler designInfo = LevelInfoHelper.LoadRuntimeLevelInfo(level).blocksInfo;
 
-      var blockinfos = blockInfoHandler.blockInfoList;
+      var blockinfos = designInfo.blockInfoList;
       // The height is kept so the new rows can be moved down by exactly that many lines.
-      m_GenerateBlockLine = blockInfoHandler.height;
+      m_GenerateBlockLine = designInfo.height;
       m_Handler.blockInfoList.Clear();
 
       GenerateBlockByBlocksInfo(blockinfos); //生成方块
@@ -286,7 +286,7 @@ namespace SydaTia.Game
 
     #region Func
     //按行减伤
-    public void ReduceTotalCow(int y, int damage)
+    public void ReduceTotalRow(int y, int damage)
     {
       List<BlockInfo> infos = m_Handler.GetBlockInfosByY(y);
       for (int i = 0; i < infos.Count; i++)
@@ -299,7 +299,7 @@ namespace SydaTia.Game
     }
 
     //按列减伤
-    public void ReduceTotalRow(int x, int damage)
+    public void ReduceTotalColumn(int x, int damage)
     {
       List<BlockInfo> infos = m_Handler.GetBlockInfosByX(x);
 
@@ -338,9 +338,9 @@ namespace SydaTia.Game
         {
           // The first empty board is the level start, not a clear, so it is skipped without adding
           // to the count.
-          if (!m_Isfirst)
+          if (!m_FirstEmptySkipped)
           {
-            m_Isfirst = true;
+            m_FirstEmptySkipped = true;
           }
           else
           {
@@ -353,9 +353,9 @@ namespace SydaTia.Game
           ChangeColor();
           this.PrepareNextLineBlocks();
 
-          int protectHandleId = AudioMgr.S.PlaySound("takeback");
+          int soundId = AudioMgr.S.PlaySound("takeback");
 
-          AudioMgr.S.SetVolume(protectHandleId, 0.5f);
+          AudioMgr.S.SetVolume(soundId, 0.5f);
           // Ends the current shot straight away so balls still bouncing are sent back while the
           // new wave arrives.
           TMonoSingleton<LevelControl>.S.ballControl.ForceFinishSimulation();
@@ -366,12 +366,12 @@ namespace SydaTia.Game
 
     private void ChangeColor()
     {
-      var template = TMonoSingleton<LevelControl>.S;
-      template.ColorIndex += 1;
+      var control = TMonoSingleton<LevelControl>.S;
+      control.ColorIndex += 1;
       // Colour index wraps around to the first colour after the last one.
-      if (template.ColorIndex >= ColorControl.S.GetColorSize())
+      if (control.ColorIndex >= ColorControl.S.GetColorSize())
       {
-        template.ColorIndex = 0;
+        control.ColorIndex = 0;
       }
       EventSystem.S.Send(EventID.OnColorChange);
     }

@@ -19,7 +19,7 @@ namespace SydaTia.Game
             // Rows 0 and height-1 never trigger the clear.
             if (m_CurrentIndex.y < TMonoSingleton<LevelControl>.S.gridSize.y -1 && m_CurrentIndex.y > 0)
             {
-                ReduceTotalCow(m_CurrentIndex.y);
+                ReduceTotalRow(m_CurrentIndex.y);
             }
 
             TMonoSingleton<AudioMgr>.S.PlaySound("lighting", false);
@@ -35,9 +35,9 @@ namespace SydaTia.Game
             TMonoSingleton<EffectControl>.S.PlayLineClearEffect(transform.position, true);
         }
 
-        private void ReduceTotalCow(int y)
+        private void ReduceTotalRow(int y)
         {
-            TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalCow(y, PlayerInfoMgr.GetFinalBallDamage());
+            TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalRow(y, PlayerInfoMgr.GetFinalBallDamage());
         }
     }
 }

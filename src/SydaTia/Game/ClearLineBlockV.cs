@@ -14,7 +14,7 @@ namespace SydaTia.Game
             CreateEffect();
             if (m_CurrentIndex.x < TMonoSingleton<LevelControl>.S.gridSize.x && m_CurrentIndex.x > 0)
             {
-                ReduceTotalRow(m_CurrentIndex.x);
+                ReduceTotalColumn(m_CurrentIndex.x);
             }
 
             TMonoSingleton<AudioMgr>.S.PlaySound("lighting", false);
@@ -25,9 +25,9 @@ namespace SydaTia.Game
             TMonoSingleton<EffectControl>.S.PlayLineClearEffect(transform.position, false);
         }
 
-        private void ReduceTotalRow(int x)
+        private void ReduceTotalColumn(int x)
         {
-            TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalRow(x, PlayerInfoMgr.GetFinalBallDamage());
+            TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalColumn(x, PlayerInfoMgr.GetFinalBallDamage());
         }
     }
 }
