@@ -153,16 +153,16 @@ namespace SydaTia.Game
                 // Power-up timers saved by UpgradeInfo under "duiationtime1" (super mode) and
                 // "duiationtime2" (double mode); a positive value means the effect was still
                 // running.
-                int neirandTime = PlayerPrefs.GetInt(string.Format("duiationtime{0}", i), 0);
-                if (neirandTime > 0)
+                int durationTime = PlayerPrefs.GetInt(string.Format("duiationtime{0}", i), 0);
+                if (durationTime > 0)
                 {
                     if(i == 1)
                     {
-                        TSingleton<EventSystem>.S.Send<EventID>(EventID.OnSuperModeStart, neirandTime);
+                        TSingleton<EventSystem>.S.Send<EventID>(EventID.OnSuperModeStart, durationTime);
                     }
                     else if(i == 2)
                     {
-                        TSingleton<EventSystem>.S.Send<EventID>(EventID.OnDoubleModeStart, neirandTime);
+                        TSingleton<EventSystem>.S.Send<EventID>(EventID.OnDoubleModeStart, durationTime);
                     }
                 }
             }

@@ -350,14 +350,14 @@ namespace SydaTia.Game
             {
                 // Both counts are added to the same base, so the time zone cancels in the
                 // difference.
-                DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime((new System.DateTime(1970, 1, 1)));  
+                DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime((new System.DateTime(1970, 1, 1)));  
                 if (!string.IsNullOrEmpty(nowTime))
                 {            
-                    DateTime dt3 = dt.AddMilliseconds(long.Parse(nowTime));
-                    DateTime dt4 = dt.AddMilliseconds(long.Parse(lastPlayTime));
+                    DateTime nowDate = epoch.AddMilliseconds(long.Parse(nowTime));
+                    DateTime lastPlayDate = epoch.AddMilliseconds(long.Parse(lastPlayTime));
                     // Example: 7.5 minutes apart gives 7, which exceeds 5, so the reward panel
                     // opens with 7 and the stored time moves to now.
-                    int mins = (int)((dt3 - dt4).TotalMinutes);
+                    int mins = (int)((nowDate - lastPlayDate).TotalMinutes);
                     if (mins > 5)
                     {
                         GameMgr.S.databaseModule.LastPlayTimeString = nowTime;
@@ -368,7 +368,7 @@ namespace SydaTia.Game
                     // The two stored countdowns are cut by the elapsed seconds and held at zero,
                     // and the stored time moves to now so the next cut counts only the time since;
                     // example: 100 left and 130 elapsed stores 0.
-                    int diffSeconds = (int)((dt3 - dt4).TotalSeconds);
+                    int diffSeconds = (int)((nowDate - lastPlayDate).TotalSeconds);
                     if (diffSeconds > 0)
                     {
                         for (int i = 1; i <= 2; i++)

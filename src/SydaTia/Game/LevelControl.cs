@@ -340,9 +340,9 @@ namespace SydaTia.Game
         /// </summary>
         public int GetNeedClearMap()
         {
-             int key = GameMgr.S.databaseModule.nowLevel.value * 3;
-             key = Math.Min(key, 10);
-             return key;
+             int count = GameMgr.S.databaseModule.nowLevel.value * 3;
+             count = Math.Min(count, 10);
+             return count;
         }
 
         #region Unity Message

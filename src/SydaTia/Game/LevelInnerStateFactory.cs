@@ -20,12 +20,12 @@ namespace SydaTia.Game
 
         private void InitStateCreator()
         {
-            RegisterGameplayState(LevelControl.LevelInnerStateID.Prepare, new LevelControl.LevelInnerState_Prepare());
-            RegisterGameplayState(LevelControl.LevelInnerStateID.Controlling, new LevelControl.LevelInnerState_Controlling());
-            RegisterGameplayState(LevelControl.LevelInnerStateID.Simulation, new LevelControl.LevelInnerState_Simulation());
+            RegisterLevelInnerState(LevelControl.LevelInnerStateID.Prepare, new LevelControl.LevelInnerState_Prepare());
+            RegisterLevelInnerState(LevelControl.LevelInnerStateID.Controlling, new LevelControl.LevelInnerState_Controlling());
+            RegisterLevelInnerState(LevelControl.LevelInnerStateID.Simulation, new LevelControl.LevelInnerState_Simulation());
         }
 
-        private void RegisterGameplayState(LevelControl.LevelInnerStateID id, LevelControl.LevelInnerState state)
+        private void RegisterLevelInnerState(LevelControl.LevelInnerStateID id, LevelControl.LevelInnerState state)
         {
             state.stateID = id;
             RegisterState(id, state);

@@ -242,21 +242,21 @@ namespace SydaTia.Game
 		{
 			// Shoot interval shrinks 0.001 per level within [0.003, ballShootOffset]; e.g. offset
 			// 0.05 at level 10 gives 0.04.
-			float stard = GameplayConfig.S.ballShootOffset - (GetBallShootSpeedLevel() * 0.001f);
+			float shootTime = GameplayConfig.S.ballShootOffset - (GetBallShootSpeedLevel() * 0.001f);
 
-			stard = UnityEngine.Mathf.Clamp (stard, 0.003f, GameplayConfig.S.ballShootOffset);
+			shootTime = UnityEngine.Mathf.Clamp (shootTime, 0.003f, GameplayConfig.S.ballShootOffset);
 
-			return stard;	
+			return shootTime;	
 		}
 
 		public static float GetFinalBallSpeedRate()
 		{
 			// 1% faster per level, capped at 6x, which is reached at level 500.
-			float stard = GetBallSpeedLevel() * 0.01f + 1;
+			float speedRate = GetBallSpeedLevel() * 0.01f + 1;
 
-			stard = UnityEngine.Mathf.Clamp (stard, 1, 6);
+			speedRate = UnityEngine.Mathf.Clamp (speedRate, 1, 6);
 
-			return stard;
+			return speedRate;
 		}
 
 		public static int GetFinalBallDamage()

@@ -25,10 +25,10 @@ namespace SydaTia.Game
 
         protected void OnCellRenderer(Transform root, int index)
         {
-            UpgradeItem mItem = root.GetComponent<UpgradeItem>();
+            UpgradeItem item = root.GetComponent<UpgradeItem>();
 			// Handler goes first, since SetData refreshes the UI and reads the handler's cost.
-			mItem.SetUpgradeHandler(this, TSingleton<UpgradeHandlerMgr>.S.upgradeHandlerList[index]);
-            mItem.SetData(this, TSingleton<UpgradeHandlerMgr>.S.upgradeHandlerList[index].info.Name);
+			item.SetUpgradeHandler(this, TSingleton<UpgradeHandlerMgr>.S.upgradeHandlerList[index]);
+            item.SetData(this, TSingleton<UpgradeHandlerMgr>.S.upgradeHandlerList[index].info.Name);
         }
     }
 }
